@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Scales Animator speed by 1/Time.timeScale so animations keep real-time pace, e.g. timeScale 0.5
+/// gives speed 2. Recomputed only when timeScale changes.
+/// </summary>
+public class AlwaysAnimation : MonoBehaviour {
+	private float crrTimeScale = 1f;
+
+    void Update ()
+	{
+	    if(Time.timeScale != crrTimeScale){
+      		Animator anim = GetComponent<Animator>();
+      		anim.speed = 1f/Time.timeScale;
+	    	crrTimeScale = Time.timeScale;
+	    }
+	}
+}
