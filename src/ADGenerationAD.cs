@@ -184,7 +184,7 @@ public class ADGenerationAD  : IShowAD {
 	////////////////////////////////////////
 	// AD表示
 	////////////////////////////////////////
-	void OnApplicationQuite()
+	void OnApplicationQuit()
 	{
 		finishADG();
 	}

@@ -65,7 +65,7 @@ public class AudioTag : MonoBehaviour
     {
         // The None tag never needs an entry; any other tag without one makes the dictionary lookup
         // throw.
-        if (tag == BGM_TAG.None)
+        if (tag == BGM_TAG.NONE)
             return "None";
 
         return bgmResoucesDic[tag];
@@ -73,7 +73,7 @@ public class AudioTag : MonoBehaviour
 
     public float getBGMVolume(BGM_TAG tag)
     {
-        if (tag == BGM_TAG.None)
+        if (tag == BGM_TAG.NONE)
             return 0.0f;
 
         return bgmVolumeDic[tag];
@@ -82,7 +82,7 @@ public class AudioTag : MonoBehaviour
 
     public string getSEFilePath(SE_TAG tag)
     {
-        if (tag == SE_TAG.None)
+        if (tag == SE_TAG.NONE)
             return "None";
 
         return seResoucesDic[tag];
@@ -90,7 +90,7 @@ public class AudioTag : MonoBehaviour
 
     public float getSEVolume(SE_TAG tag)
     {
-        if (tag == SE_TAG.None)
+        if (tag == SE_TAG.NONE)
             return 0.0f;
 
         return seVolumeDic[tag];

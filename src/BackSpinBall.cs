@@ -111,7 +111,7 @@ public class BackSpinBall : MonoBehaviour {
 			rigidbody2D.angularVelocity = -spinVelocity;
 		}
 
-		if(rollingSE != SE_TAG.SE_NONE) {
+		if(rollingSE != SE_TAG.NONE) {
 			AudioManager.Instance.playSE(rollingSE);
 		}
 

@@ -184,7 +184,7 @@ public class Ball : MonoBehaviour {
 
 		if (velocity > impactSESpeed) {
 
-			if (impactSE != SE_TAG.SE_NONE) {
+			if (impactSE != SE_TAG.NONE) {
 				AudioManager.Instance.playSE(impactSE);
 			}
 			// A hit while already in Impact does not reassign the sprite.

@@ -23,7 +23,7 @@ public class DispHeartTimer : MonoBehaviour {
 	void OnEnable () {
 		stop = false;
 	}
-	void OnDsiable () {
+	void OnDisable () {
 		stop = true;
 	}
 

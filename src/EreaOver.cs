@@ -9,4 +9,11 @@ public class EreaOver : MonoBehaviour {
         GetComponent<SpriteRenderer>().enabled = false;
     }
 
+    // A ball that enters the out-of-area marker is out of bounds.
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "Player")
+            GameObject.FindGameObjectWithTag("StageManager").GetComponent<StageManager>().onPlayerOB(col.gameObject);
+    }
+
 }

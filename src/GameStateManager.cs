@@ -185,8 +185,9 @@ public class GameStateManager : Singleton<GameStateManager> {
 
 		// Unlocking is contiguous: stage i is reachable only if every stage from 2 to i is
 		// playable, so the first locked stage caps maxStageNum. If every stage up to num is
-		// playable, maxStageNum keeps its previous value and is never raised to num here.
+		// playable, maxStageNum is num.
 		int num = Singleton<LevelManager>.Instance.maxStageNumber();
+		maxStageNum = num;
 
 		for(int i=2; i<=num; i++){
 			StageSaveData data = Singleton<LevelManager>.Instance.getStageScoreData(i);

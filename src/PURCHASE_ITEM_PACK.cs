@@ -1,4 +1,3 @@
-using ExitGames.Client.Photon;
 
 // 購入アイテム種別
 public enum PURCHASE_ITEM_PACK

@@ -1,4 +1,3 @@
-using ExitGames.Client.Photon;
 
 	// 購入エラー
 public	enum PurchaseErrorEnum

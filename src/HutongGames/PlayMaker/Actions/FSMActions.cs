@@ -8,7 +8,7 @@ namespace HutongGames.PlayMaker.Actions {
 	[Tooltip("Play BGM")]
 	public class PlayBGMAction : FsmStateAction {
 		/// <summary>
-		/// A tag of BGM_TAG.None makes the action a no-op instead of calling the audio manager.
+		/// A tag of BGM_TAG.NONE makes the action a no-op instead of calling the audio manager.
 		/// </summary>
 		[RequiredField]
 		public BGM_TAG bgmTag;
@@ -26,7 +26,7 @@ namespace HutongGames.PlayMaker.Actions {
 		}
 
 		private void Play() {
-			if(bgmTag != BGM_TAG.None) {
+			if(bgmTag != BGM_TAG.NONE) {
 				Singleton<AudioManager>.Instance.playBGM(bgmTag);
 			}
 		}
@@ -54,7 +54,7 @@ namespace HutongGames.PlayMaker.Actions {
 		}
 
 		private void Play() {
-			if(setTag != SE_TAG.None) {
+			if(setTag != SE_TAG.NONE) {
 				Singleton<AudioManager>.Instance.playSE(setTag);
 			}
 		}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Global event IDs (FSMIDtoName) of the stage's special-item buttons.
+/// </summary>
+public enum GLOBAL_EVENT
+{
+	STAGESCENE_READY     = 700,		// STAGE_SCENE/BEGIN
+	SPECIAL_ITEM         = 704,		// STAGE_SCENE/USE_ITEM_BUTTON
+	SPECIAL_ITEM_BUTTON  = 705,		// STAGE_SCENE/SPECIAL_ITEM_BUTTON
+	SPECIAL_ITEM_WATER   = 707,		// STAGE_SCENE/SPECIAL_ITEM_WATER
+	USE_ITEM_COMPLETE    = 2200,	// ITEM_COUNT/CHANGED
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Global event IDs (FSMIDtoName) of the add-ball confirm window.
+/// </summary>
+public enum GlobalEvent
+{
+	SET_CONFIRM_ADDBALL_FSM     = 1200,	// CONFIRMHIYOKO_WINDOW/BEGIN
+	DELETE_CONFIRM_ADDBALL_FSM  = 1201,	// CONFIRMHIYOKO_WINDOW/END
+	ADDBALL_CHOICED             = 1202,	// CONFIRMHIYOKO_WINDOW/HIYOKO_CHOICE
+	ADDBALL_OK                  = 1203,	// CONFIRMHIYOKO_WINDOW/OK_BUTTON
+	ADDBALL_BACK                = 1204,	// CONFIRMHIYOKO_WINDOW/BACK_BUTTON
+	USE_ITEM                    = 1205,	// CONFIRMHIYOKO_WINDOW/HIYOKO_ADD
+}

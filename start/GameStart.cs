@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+// Boots the game as its first scene would and carries out the typed commands of the start.
+public static class GameStart
+{
+	// Frames run after each command.
+	public const int FramesAfterCommand = 5;
+
+	public static void Boot()
+	{
+		EngineHost.Reset();
+		Scenes.Register();
+		Prefabs.Register();
+		EngineHost.RegisterScene("Common", Common.Build);
+		EngineHost.LoadScene("Common", true);
+		EngineHost.LoadScene("StageSelectScene", false);
+		EngineHost.RunFrames(FramesAfterCommand);
+	}
+
+	public static void Quit()
+	{
+		EngineHost.Quit();
+	}
+
+	// Carries out one command and returns what it prints.
+	public static string Run(string line)
+	{
+		string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) {
+			return string.Empty;
+		}
+		string output = string.Empty;
+		switch (words[0]) {
+		case "tap":
+			Vector2 at = new Vector2(Number(words[1]), Number(words[2]));
+			EngineHost.SetMouse(at, true);
+			EngineHost.Step();
+			EngineHost.SetMouse(at, false);
+			break;
+		case "drag":
+			Vector2 from = new Vector2(Number(words[1]), Number(words[2]));
+			Vector2 to = new Vector2(Number(words[3]), Number(words[4]));
+			EngineHost.SetMouse(from, true);
+			EngineHost.Step();
+			const int steps = 10;
+			for (int i = 1; i <= steps; i++) {
+				EngineHost.SetMouse(Vector2.Lerp(from, to, (float)i / steps), true);
+				EngineHost.Step();
+			}
+			EngineHost.SetMouse(to, false);
+			break;
+		case "click":
+			output = Click(string.Join(" ", words.Skip(1)));
+			break;
+		case "event":
+			output = SendEvent(words[1], words.Length > 2 ? int.Parse(words[2]) : 0);
+			break;
+		case "back":
+			EngineHost.PressKey(KeyCode.Escape);
+			break;
+		case "wait":
+			EngineHost.RunSeconds(Number(words[1]));
+			break;
+		case "screen":
+			output = Screen();
+			break;
+		default:
+			return "unknown command: " + words[0] + " (tap X Y, drag X1 Y1 X2 Y2, click NAME, event PATH [ARG], back, wait SECONDS, screen)";
+		}
+		EngineHost.RunFrames(FramesAfterCommand);
+		return output;
+	}
+
+	static float Number(string word)
+	{
+		return float.Parse(word, CultureInfo.InvariantCulture);
+	}
+
+	// What NGUI does after its hit test finds the object: press, release, click.
+	static string Click(string name)
+	{
+		GameObject target = UnityEngine.Object.FindObjectsOfType<Transform>()
+			.Select(t => t.gameObject)
+			.LastOrDefault(o => o.name == name && o.activeInHierarchy);
+		if (target == null) {
+			return "no active object named " + name;
+		}
+		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		return string.Empty;
+	}
+
+	// The global event of that path in FSMIDtoName, as the scenes' buttons and FSMs send it.
+	static string SendEvent(string path, int arg)
+	{
+		foreach (string entry in FSMIDtoName.FSMID) {
+			int comma = entry.LastIndexOf(',');
+			if (entry.Substring(0, comma) == path) {
+				Singleton<FsmEventConnection>.Instance.sendFSMGlobalEvent(int.Parse(entry.Substring(comma + 1)), arg);
+				return string.Empty;
+			}
+		}
+		return "no event " + path;
+	}
+
+	// The scene stack and the texts of the active labels: what a player would see.
+	public static string Screen()
+	{
+		StringBuilder text = new StringBuilder();
+		Stack<GameObject> stack = (Stack<GameObject>)Build.Get(Singleton<GameStateManager>.Instance, "sceneStack");
+		text.Append("scenes: ").Append(string.Join(" < ", stack.Select(o => o ? o.name : "null")));
+		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) {
+			if (label.enabled && label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text)) {
+				text.Append('\n').Append(label.name).Append(": ").Append(label.text);
+			}
+		}
+		return text.ToString();
+	}
+}

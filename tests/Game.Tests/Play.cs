@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Boots the start on a fresh save folder; the tests drive it with the start's own commands.
+public abstract class Play
+{
+	protected readonly string saveFolder;
+
+	protected Play()
+	{
+		saveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(saveFolder);
+		Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", saveFolder);
+		GameStart.Boot();
+	}
+
+	protected static string Run(string commands)
+	{
+		string output = string.Empty;
+		foreach (string line in commands.Split('\n')) {
+			if (line.Trim().Length > 0) {
+				output += GameStart.Run(line) + "\n";
+			}
+		}
+		return output;
+	}
+
+	protected static T Find<T>() where T : UnityEngine.Object
+	{
+		return UnityEngine.Object.FindObjectOfType<T>();
+	}
+}
