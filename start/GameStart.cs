@@ -15,7 +15,6 @@ public static class GameStart
 	{
 		EngineHost.Reset();
 		Scenes.Register();
-		Prefabs.Register();
 		EngineHost.RegisterScene("Common", Common.Build);
 		EngineHost.LoadScene("Common", true);
 		EngineHost.LoadScene("StageSelectScene", false);
@@ -90,9 +89,7 @@ public static class GameStart
 		if (target == null) {
 			return "no active object named " + name;
 		}
-		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-		target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		UICamera.Click(target);
 		return string.Empty;
 	}
 
@@ -114,7 +111,7 @@ public static class GameStart
 	{
 		StringBuilder text = new StringBuilder();
 		Stack<GameObject> stack = (Stack<GameObject>)Build.Get(Singleton<GameStateManager>.Instance, "sceneStack");
-		text.Append("scenes: ").Append(string.Join(" < ", stack.Select(o => o ? o.name : "null")));
+		text.Append("scenes: ").Append(string.Join(" | ", stack.Reverse().Select(o => o ? o.name : "null")));
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) {
 			if (label.enabled && label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text)) {
 				text.Append('\n').Append(label.name).Append(": ").Append(label.text);

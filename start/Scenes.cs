@@ -9,10 +9,12 @@ public static partial class Scenes
 	{
 		EngineHost.RegisterScene("StageSelectScene", StageSelectScene);
 		EngineHost.RegisterScene("StartStageWindow", StartStageWindow);
+		StageScene.Register();
+		WindowScenes.Register();
 	}
 
 	// The scene's main camera: orthographic, tagged MainCamera, with the scene's camera scripts.
-	static GameObject MainCamera(params Type[] scripts)
+	public static GameObject MainCamera(params Type[] scripts)
 	{
 		GameObject camera = Build.Tagged(Build.Obj("Main Camera", null, typeof(Camera)), "MainCamera");
 		camera.GetComponent<Camera>().orthographic = true;
@@ -25,7 +27,7 @@ public static partial class Scenes
 	}
 
 	// An NGUI button at that path that sends a global event when clicked.
-	static GameObject Button(GameObject root, string path, int sendEvent)
+	public static GameObject Button(GameObject root, string path, int sendEvent)
 	{
 		GameObject button = Build.Path(root, path, typeof(BoxCollider), typeof(Animator), typeof(NGUIButton));
 		button.GetComponent<NGUIButton>().sendEvent = sendEvent;

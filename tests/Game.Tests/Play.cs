@@ -18,6 +18,13 @@ public abstract class Play
 		GameStart.Boot();
 	}
 
+	// A new run of the start on the same save folder, after the last one quit.
+	protected static void Restart()
+	{
+		GameStart.Quit();
+		GameStart.Boot();
+	}
+
 	protected static string Run(string commands)
 	{
 		string output = string.Empty;

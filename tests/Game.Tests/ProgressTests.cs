@@ -1,0 +1,54 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Jobs 20, 21 and 24: hearts, saving, coins and the coin shop.
+public class ProgressTests : Play
+{
+	[Fact]
+	public void HeartsComeBackOneEach1200SecondsUpToFiveAndSurviveARestart()
+	{
+		Singleton<HeartManager>.Instance.useHeart(3);
+		GameStart.Quit();
+		Assert.Contains(FelloPush.Scheduled, n => n.Time > DateTime.UtcNow.AddSeconds(3000));
+		Singleton<SaveManager>.Instance.saveHeartTimer(DateTime.Now.AddSeconds(-2500));
+		GameStart.Boot();
+		Run("wait 2");
+		Assert.Equal(4, Singleton<HeartManager>.Instance.currentHeart());
+		GameStart.Quit();
+		Singleton<SaveManager>.Instance.saveHeartTimer(DateTime.Now.AddSeconds(-99999));
+		GameStart.Boot();
+		Run("wait 2");
+		Assert.Equal(5, Singleton<HeartManager>.Instance.currentHeart());
+	}
+
+	[Fact]
+	public void TheLoginBonusComesOnceADay()
+	{
+		Assert.Equal(10, Singleton<CoinManager>.Instance.currentCoin());
+		Restart();
+		Assert.Equal(10, Singleton<CoinManager>.Instance.currentCoin());
+		Singleton<SaveManager>.Instance.saveLoginBonusDate(DateTime.Now.AddDays(-1));
+		Restart();
+		Assert.Equal(20, Singleton<CoinManager>.Instance.currentCoin());
+	}
+
+	[Fact]
+	public void ACoinPackIsRefusedUnpaidAndTheErrorDialogShows()
+	{
+		Run("event COINSHOP_WINDOW/BUY_COIN 1");
+		Assert.Equal(10, Singleton<CoinManager>.Instance.currentCoin());
+		Assert.Contains(NativeDialogs.Shown, d => d.Message.Contains("購入"));
+	}
+
+	[Fact]
+	public void APaidCoinPackAddsItsCoinsUnderTheCap()
+	{
+		Billing.BillingService.AnswerNextPurchasePaid();
+		Run("event COINSHOP_WINDOW/BUY_COIN 1");
+		int coins = Singleton<CoinManager>.Instance.currentCoin();
+		Assert.True(coins > 10);
+		Singleton<CoinManager>.Instance.addCoin(99999);
+		Assert.Equal(9999, Singleton<CoinManager>.Instance.currentCoin());
+	}
+}
