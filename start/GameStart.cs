@@ -54,10 +54,10 @@ public static class GameStart
 			EngineHost.SetMouse(to, false);
 			break;
 		case "click":
-			output = Click(string.Join(" ", words.Skip(1)));
+			output = InFrame(() => Click(string.Join(" ", words.Skip(1))));
 			break;
 		case "event":
-			output = SendEvent(words[1], words.Length > 2 ? int.Parse(words[2]) : 0);
+			output = InFrame(() => SendEvent(words[1], words.Length > 2 ? int.Parse(words[2]) : 0));
 			break;
 		case "back":
 			EngineHost.PressKey(KeyCode.Escape);
@@ -72,6 +72,20 @@ public static class GameStart
 			return "unknown command: " + words[0] + " (tap X Y, drag X1 Y1 X2 Y2, click NAME, event PATH [ARG], back, wait SECONDS, screen)";
 		}
 		EngineHost.RunFrames(FramesAfterCommand);
+		return output;
+	}
+
+	// Runs the action during the next frame, before Update, as NGUI and the FSMs act.
+	static string InFrame(Func<string> action)
+	{
+		string output = string.Empty;
+		Action once = null;
+		once = () => {
+			EngineHost.BeforeUpdate -= once;
+			output = action();
+		};
+		EngineHost.BeforeUpdate += once;
+		EngineHost.Step();
 		return output;
 	}
 

@@ -59,10 +59,12 @@ public static class WindowScenes
 			}
 		}
 
+		// GameStateManager pops the window at once when it is the top; only then is it closing.
 		public void close()
 		{
-			closing = true;
+			int count = Singleton<GameStateManager>.Instance.sceneStackCount();
 			Singleton<GameStateManager>.Instance.closeTopWindow(gameObject);
+			closing = Singleton<GameStateManager>.Instance.sceneStackCount() < count;
 		}
 
 		// Closes once the window now on top of this one has closed.
@@ -269,7 +271,9 @@ public static class WindowScenes
 			GameObject ball = Build.Obj("TitleBall" + i, null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Title_PrecipitateBall));
 			ball.transform.position = new Vector3(-3f + 3f * i, 5f, 0f);
 		}
-		Build.Tagged(Build.Obj("Ground", null, typeof(BoxCollider2D)), "Ground").transform.position = new Vector3(0f, -5f, 0f);
+		GameObject ground = Build.Tagged(Build.Obj("Ground", null, typeof(BoxCollider2D)), "Ground");
+		ground.transform.position = new Vector3(0f, -5f, 0f);
+		ground.GetComponent<BoxCollider2D>().size = new Vector2(20f, 1f);
 	}
 
 	static void TitleGotoStageSelect()
