@@ -120,6 +120,11 @@ public static class Common
 		global::Build.Set(boards, "boardItemPrefab", item.GetComponent<AchievementBoardItem>());
 		global::Build.Set(boards, "guiRootTag", "GUIRoot");
 		obj.AddComponent<AchievementManager>();
+		foreach (string id in AchievementIDName.IDS) {
+			AchievementData data = obj.AddComponent<AchievementData>();
+			data.id = id;
+			data.title = id;
+		}
 		obj.AddComponent<PiyogolfAchievementManager>();
 		return obj;
 	}

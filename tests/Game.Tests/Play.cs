@@ -36,6 +36,20 @@ public abstract class Play
 		return output;
 	}
 
+	// What the program prints while the commands run.
+	protected static string Printed(string commands)
+	{
+		System.IO.TextWriter console = Console.Out;
+		System.IO.StringWriter printed = new System.IO.StringWriter();
+		Console.SetOut(printed);
+		try {
+			Run(commands);
+		} finally {
+			Console.SetOut(console);
+		}
+		return printed.ToString();
+	}
+
 	protected static T Find<T>() where T : UnityEngine.Object
 	{
 		return UnityEngine.Object.FindObjectOfType<T>();

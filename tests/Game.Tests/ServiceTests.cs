@@ -1,0 +1,27 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 22, 23, 26 to 28 from stage select: the boards, the screen hits, the ads and the dialogs.
+public class ServiceTests : Play
+{
+	[Fact]
+	public void TheRankingAndAchievementBoardsOpenFromStageSelect()
+	{
+		Assert.Contains("[Lobi]", Printed("event STAGESELECT_SCENE/RANKING_BUTTON"));
+		Assert.Contains("[T-Rank]", Printed("event STAGESELECT_SCENE/TWITTER_RANKING_BUTTON"));
+		Run("event STAGESELECT_SCENE/ACHIVEMENT_BUTTON");
+		AchievementBoardUI board = Find<AchievementBoardUI>();
+		Assert.NotNull(board);
+		Assert.Same(GameObject.FindGameObjectWithTag("GUIRoot").transform, board.transform.parent);
+		Assert.True(board.GetComponentsInChildren<AchievementBoardItem>().Length > 0);
+	}
+
+	[Fact]
+	public void AScreenChangeIsSentAsAHitAndTheTopSceneHidesTheAds()
+	{
+		Run("event STAGESELECT_SCENE/OPTION_BUTTON");
+		Assert.Contains(GoogleUniversalAnalytics.SentHits, hit => hit.ContainsKey("cd") && hit["cd"] == "ChanceScene_Option2");
+		Assert.All(Object.FindObjectsOfType<NendAdBanner>(), banner => Assert.False(banner.Showing));
+	}
+}
