@@ -19,15 +19,6 @@ public static class StageScene
 		}
 	}
 
-	public class Tracer : MonoBehaviour
-	{
-		void FixedUpdate()
-		{
-			Rigidbody2D rb = GetComponent<Rigidbody2D>();
-			if (!rb.isKinematic) Debug.Log("TRACE " + name + " t=" + Time.time.ToString("F2") + " p=" + transform.position.x.ToString("F2") + "," + transform.position.y.ToString("F2") + " v=" + rb.velocity.x.ToString("F2") + "," + rb.velocity.y.ToString("F2") + " layer=" + gameObject.layer);
-		}
-	}
-
 	public static void Register()
 	{
 		EngineHost.RegisterScene("StageScene", Scene);
@@ -42,27 +33,27 @@ public static class StageScene
 		Layout("Ground/GroundExtension", () => Boxed("GroundExtension", "Ground", LayerName.GroundLayer, false, 1f, 1f));
 		Layout("Ground/GroundIceExtension", () => Boxed("GroundIceExtension", "Ice", LayerName.GroundLayer, false, 1f, 1f));
 		Layout("Ground/Sand", () => Boxed("Sand", "Sand", LayerName.GroundLayer, false, 1f, 1f, typeof(Sand)));
-		Layout("Ground/Water", () => Boxed("Water", "Water", LayerName.Water, true, 1f, 1f, typeof(Water)));
+		Layout("Ground/Water", () => Boxed("Water", "Water", 0, true, 1f, 1f, typeof(Water)));
 		Layout("Ground/Tea", () => Build.Tagged(new GameObject("Tea"), "Tea"));
 		Layout("Ground/Hole", HolePrefab);
 		Layout("Ground/EreaOverChecker", () => Boxed("EreaOverChecker", "Untagged", 0, true, 1f, 1f, typeof(SpriteRenderer), typeof(EreaOver)));
 		Layout("Enemy/Enemy_Normal", () => EnemyPrefab("Enemy_Normal", false));
 		Layout("Enemy/Enemy_Fly", () => EnemyPrefab("Enemy_Fly", true));
-		Layout("Item/Star", () => Circle("Star", "Untagged", LayerName.ItemLayer, true, 0.3f, typeof(StarItem)));
-		Layout("Item/Lemon", () => Circle("Lemon", "Untagged", LayerName.ItemLayer, true, 0.25f, typeof(LemonItem)));
+		Layout("Item/Star", () => Circle("Star", "Untagged", 0, true, 0.3f, typeof(StarItem)));
+		Layout("Item/Lemon", () => Circle("Lemon", "Untagged", 0, true, 0.25f, typeof(LemonItem)));
 		for (int i = 1; i <= 3; i++) {
 			int order = i;
 			Layout("Item/Rainbow" + i, () => Gate("Rainbow" + order, order));
 		}
-		Layout("Object/Box_s", () => Block("Box_s", 0.5f, 50f, 20f, global::Box.Score_Type.Box));
-		Layout("Object/Box_b", () => Block("Box_b", 1f, 100f, 30f, global::Box.Score_Type.Box));
-		Layout("Object/MetalBox_s", () => Block("MetalBox_s", 0.5f, 150f, 60f, global::Box.Score_Type.MetalBox));
-		Layout("Object/IceBox_s", () => Block("IceBox_s", 0.5f, 40f, 10f, global::Box.Score_Type.IceBox));
+		Layout("Object/Box_s", () => Block("Box_s", 0.5f, 50f, 20f, Box.Score_Type.Box));
+		Layout("Object/Box_b", () => Block("Box_b", 1f, 100f, 30f, Box.Score_Type.Box));
+		Layout("Object/MetalBox_s", () => Block("MetalBox_s", 0.5f, 150f, 60f, Box.Score_Type.MetalBox));
+		Layout("Object/IceBox_s", () => Block("IceBox_s", 0.5f, 40f, 10f, Box.Score_Type.IceBox));
 		Layout("Gimmick/Wind", WindPrefab);
 		Layout("Gimmick/Trampoline", TrampolinePrefab);
 		Layout("Gimmick/Conveyor", ConveyorPrefab);
 		Layout("Gimmick/Magnet", MagnetPrefab);
-		Layout("Gimmick/RollingBar", () => Boxed("RollingBar", "Gimmick", 0, false, 2f, 0.2f, typeof(Rigidbody2D), typeof(RollingBar)));
+		Layout("Gimmick/RollingBar", RollingBarPrefab);
 		Layout("Gimmick/BoundBoard", BoundBoardPrefab);
 		Layout("Gimmick/StickyBoard", StickyBoardPrefab);
 
@@ -122,7 +113,7 @@ public static class StageScene
 		root.AddComponent<StageBuildDataLoad>();
 		root.AddComponent<StageStartCameraMove>();
 		BonusEvents bonus = root.AddComponent<BonusEvents>();
-		Build.Set(bonus, "bonusPopPrefab", Scenes.Prefab("Stage/BonusPop", () => Build.Obj("BonusPop", null, typeof(UISprite))));
+		Build.Set(bonus, "bonusPopPrefab", Scenes.Prefab("Stage/BonusPop", () => new GameObject("BonusPop")));
 		Build.Set(bonus, "bonusEffectPrefab", Scenes.Prefab("Stage/BonusEffect", () => new GameObject("BonusEffect")));
 		UseItemManager use = root.AddComponent<UseItemManager>();
 		Build.Set(use, "atomicBombItemPrefab", Scenes.Prefab("Stage/AtomicBombItem", () => new GameObject("AtomicBombItem")));
@@ -132,8 +123,8 @@ public static class StageScene
 		Build.Set(use, "powerUpItemPrefab", Scenes.Prefab("Stage/PowerUpItem", () => new GameObject("PowerUpItem")));
 		Build.Set(use, "itemUsePopPrefab", Scenes.Prefab("Stage/ItemUsePop", () => Build.Obj("ItemUsePop", null, typeof(UISprite), typeof(SpecialItemPop))));
 		BallLostPop lost = root.AddComponent<BallLostPop>();
-		Build.Set(lost, "obPopPrefab", Scenes.Prefab("Stage/OBPop", () => Build.Obj("OBPop", null, typeof(UISprite), typeof(PopAnimation))));
-		Build.Set(lost, "waterHazardPopPrefab", Scenes.Prefab("Stage/WaterHazardPop", () => Build.Obj("WaterHazardPop", null, typeof(UISprite), typeof(PopAnimation))));
+		Build.Set(lost, "obPopPrefab", Scenes.Prefab("Stage/OBPop", () => Build.Obj("OBPop", null, typeof(PopAnimation))));
+		Build.Set(lost, "waterHazardPopPrefab", Scenes.Prefab("Stage/WaterHazardPop", () => Build.Obj("WaterHazardPop", null, typeof(PopAnimation))));
 		root.AddComponent<MakeHole>().holePrefab = (GameObject)Resources.Load(Stage + "Ground/Hole", typeof(GameObject));
 		Build.Set(root.AddComponent<CreateSocreNumberDisp>(), "numberPrefab", Scenes.Prefab("Stage/ScoreNumber", () => Number("ScoreNumber")));
 		Build.Set(root.GetComponent<CreateSocreNumberDisp>(), "minusNumberPrefab", Scenes.Prefab("Stage/MinusScoreNumber", () => Number("MinusScoreNumber")));
@@ -166,9 +157,8 @@ public static class StageScene
 
 	static GameObject BallPrefab(string name, BALL_TYPE type)
 	{
-		GameObject ball = Build.Tagged(Build.Obj(name, null, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(BallGroundChecker), typeof(Ball), typeof(BallPhysics), typeof(BallShooter), typeof(OrbitLine)), "Player");
+		GameObject ball = Build.Tagged(Build.Obj(name, null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(BallGroundChecker), typeof(Ball), typeof(BallPhysics), typeof(BallShooter), typeof(OrbitLine)), "Player");
 		ball.layer = LayerName.PlayerLayer;
-		ball.AddComponent<Tracer>();
 		ball.GetComponent<CircleCollider2D>().radius = 0.25f;
 		Build.Path(ball, "Eyes", typeof(SpriteRenderer));
 		Build.Path(ball, "Lip", typeof(SpriteRenderer));
@@ -193,7 +183,7 @@ public static class StageScene
 
 		Build.Set(ball.GetComponent<BallShooter>(), "arrowPrefab", Scenes.Prefab("Stage/Arrow", ArrowPrefab));
 		Build.Set(ball.GetComponent<BallShooter>(), "touchEreaDispPrefab", Scenes.Prefab("Stage/TouchEreaDisp", () => Build.Obj("TouchEreaDisp", null, typeof(SpriteRenderer), typeof(TouchEreaDisp))));
-		Build.Set(ball.GetComponent<OrbitLine>(), "pointSpritePrefab", Scenes.Prefab("Stage/OrbitPoint", () => Build.Obj("OrbitPoint", null, typeof(SpriteRenderer))));
+		Build.Set(ball.GetComponent<OrbitLine>(), "pointSpritePrefab", Scenes.Prefab("Stage/OrbitPoint", () => new GameObject("OrbitPoint")));
 
 		switch (type) {
 		case BALL_TYPE.BACKSPIN_BALL:
@@ -205,15 +195,16 @@ public static class StageScene
 		case BALL_TYPE.WATER_BALL:
 			ball.AddComponent<TweenPosition>().enabled = false;
 			ball.AddComponent<TweenRotation>().enabled = false;
-			ball.AddComponent<WaterBall>().waterDonutPrefab = Scenes.Prefab("Stage/WaterDonut", () => Build.Obj("WaterDonut", null, typeof(SpriteRenderer)));
+			ball.AddComponent<WaterBall>().waterDonutPrefab = Scenes.Prefab("Stage/WaterDonut", () => new GameObject("WaterDonut"));
 			break;
 		case BALL_TYPE.HEAVY_BALL:
 			ball.GetComponent<Rigidbody2D>().mass = 3f;
 			script.attack = 30f;
 			break;
 		case BALL_TYPE.BOMBER_BALL:
+			ball.AddComponent<SpriteRenderer>();
 			ball.AddComponent<BomberBall>();
-			Build.Path(ball, "Fire", typeof(SpriteRenderer)).SetActive(false);
+			Build.Path(ball, "Fire").SetActive(false);
 			break;
 		}
 		return ball;
@@ -262,9 +253,9 @@ public static class StageScene
 	static void Icon(string name, Type disp, string part)
 	{
 		Layout("MissionDisp/" + name, () => {
-			GameObject icon = Build.Obj(name, null, typeof(UISprite), disp);
-			Build.Path(icon, "Check", typeof(UISprite)).SetActive(false);
-			Build.Path(icon, "NG", typeof(UISprite)).SetActive(false);
+			GameObject icon = Build.Obj(name, null, disp);
+			Build.Path(icon, "Check").SetActive(false);
+			Build.Path(icon, "NG").SetActive(false);
 			if (part != null) {
 				Build.Path(icon, part, part == "Label" ? typeof(UILabel) : typeof(UISprite));
 			}
@@ -302,7 +293,6 @@ public static class StageScene
 	static GameObject Backdrop(string name, int width, int height)
 	{
 		GameObject obj = Build.Obj(name, null, typeof(SpriteRenderer));
-		obj.layer = LayerName.BackGroundLayer;
 		obj.GetComponent<SpriteRenderer>().sprite = Scenes.Blank(name, width, height);
 		return obj;
 	}
@@ -338,9 +328,9 @@ public static class StageScene
 
 	static GameObject EnemyPrefab(string name, bool flying)
 	{
-		GameObject enemy = Circle(name, "Enemy", LayerName.EnemyLayer, false, 0.4f, typeof(SpriteRenderer), typeof(Rigidbody2D));
-		Build.Path(enemy, "Band", typeof(SpriteRenderer)).SetActive(false);
-		Build.Path(enemy, "DamageFace", typeof(SpriteRenderer)).SetActive(false);
+		GameObject enemy = Circle(name, "Enemy", LayerName.EnemyLayer, false, 0.4f, typeof(Rigidbody2D));
+		Build.Path(enemy, "Band").SetActive(false);
+		Build.Path(enemy, "DamageFace").SetActive(false);
 		if (flying) {
 			// It floats on its balloon; when the balloon breaks it falls.
 			enemy.GetComponent<Rigidbody2D>().gravityScale = 0f;
@@ -371,7 +361,7 @@ public static class StageScene
 
 	static GameObject Gate(string name, int order)
 	{
-		GameObject gate = Boxed(name, "RainbowGate", LayerName.ItemLayer, true, 0.4f, 1.2f, typeof(RainbowGate));
+		GameObject gate = Boxed(name, "RainbowGate", 0, true, 0.4f, 1.2f, typeof(RainbowGate));
 		Build.Set(gate.GetComponent<RainbowGate>(), "myOrder", order);
 		return gate;
 	}
@@ -380,7 +370,7 @@ public static class StageScene
 
 	static GameObject WindPrefab()
 	{
-		GameObject wind = Boxed("Wind", "Gimmick", 0, true, 1f, 1f, typeof(SpriteRenderer), typeof(Wind));
+		GameObject wind = Boxed("Wind", "Untagged", 0, true, 1f, 1f, typeof(SpriteRenderer), typeof(Wind));
 		Build.Set(wind.GetComponent<Wind>(), "windParts", Scenes.Prefab("Stage/WindParts", () => {
 			GameObject parts = Build.Obj("WindParts", null, typeof(SpriteRenderer), typeof(WindParts));
 			Build.Set(parts.GetComponent<WindParts>(), "windSprites", new Sprite[1]);
@@ -392,7 +382,7 @@ public static class StageScene
 	// A head on a spring: the trigger over the head sets the spring off, which throws the head up.
 	static GameObject TrampolinePrefab()
 	{
-		GameObject trampoline = Boxed("Trampoline", "Gimmick", 0, true, 1f, 0.4f, typeof(SpringJoint2D), typeof(Trampoline));
+		GameObject trampoline = Boxed("Trampoline", "Untagged", 0, true, 1f, 0.4f, typeof(SpringJoint2D), typeof(Trampoline));
 		trampoline.GetComponent<BoxCollider2D>().center = new Vector2(0f, 0.3f);
 		Build.Set(trampoline.GetComponent<Trampoline>(), "trampolineSE", SE_TAG.GIMMICK_TRAMPOLINE);
 		GameObject head = Boxed("Head", "Gimmick", 0, false, 1f, 0.2f, typeof(Rigidbody2D));
@@ -405,25 +395,33 @@ public static class StageScene
 	}
 
 	// The placed box gives the belt's width; the moving parts (as wide as their sprite) and the
-	// two end rollers are made at start.
+	// two end pieces are made at start.
 	static GameObject ConveyorPrefab()
 	{
-		GameObject conveyor = Boxed("Conveyor", "Gimmick", 0, false, 1f, 1f, typeof(SpriteRenderer), typeof(Conveyor));
+		GameObject conveyor = Boxed("Conveyor", "Untagged", 0, false, 1f, 1f, typeof(SpriteRenderer), typeof(Conveyor));
 		Build.Set(conveyor.GetComponent<Conveyor>(), "conveyorParts", Scenes.Prefab("Stage/ConveyorParts", () => {
 			GameObject parts = Boxed("ConveyorParts", "Gimmick", 0, false, 1f, 0.2f, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(ConveyorParts));
 			parts.GetComponent<Rigidbody2D>().isKinematic = true;
 			parts.GetComponent<SpriteRenderer>().sprite = Scenes.Blank("ConveyorParts", 100, 20);
 			return parts;
 		}));
-		Build.Set(conveyor.GetComponent<Conveyor>(), "conveyorEdgeParts", Scenes.Prefab("Stage/ConveyorEdge", () => Circle("ConveyorEdge", "Gimmick", 0, false, 0.1f)));
+		Build.Set(conveyor.GetComponent<Conveyor>(), "conveyorEdgeParts", Scenes.Prefab("Stage/ConveyorEdge", () => new GameObject("ConveyorEdge")));
 		return conveyor;
 	}
 
 	static GameObject MagnetPrefab()
 	{
-		GameObject magnet = Circle("Magnet", "Gimmick", 0, true, 1f, typeof(Magnet));
+		GameObject magnet = Circle("Magnet", "Untagged", 0, true, 1f, typeof(Magnet));
 		Build.Set(magnet.GetComponent<Magnet>(), "magnaetParts", Scenes.Prefab("Stage/MagnetParts", () => Build.Obj("MagnetParts", null, typeof(LineRenderer), typeof(MagnetParts))));
 		return magnet;
+	}
+
+	// A bar turned by its script about its centre.
+	static GameObject RollingBarPrefab()
+	{
+		GameObject bar = Boxed("RollingBar", "Gimmick", 0, false, 2f, 0.2f, typeof(Rigidbody2D), typeof(RollingBar));
+		bar.GetComponent<Rigidbody2D>().isKinematic = true;
+		return bar;
 	}
 
 	static GameObject BoundBoardPrefab()
