@@ -36,6 +36,22 @@ public abstract class Play
 		return output;
 	}
 
+	// Opens stage n from the map (making it playable first) and waits out the opening camera move.
+	protected static void EnterStage(int stage)
+	{
+		StageSaveData data = Singleton<LevelManager>.Instance.getStageScoreData(stage);
+		data.playable = true;
+		Singleton<LevelManager>.Instance.setStageScoreData(stage, data);
+		Run("event STAGESELECT_SCENE/STAGE_BUTTON " + stage + "\nevent START_STAGE_WINDOW/PLAY_BUTTON\nwait 8");
+	}
+
+	// The ball in play, where a player sees it on the screen.
+	protected static string BallOnScreen()
+	{
+		Vector3 at = Camera.main.WorldToScreenPoint(GameObject.FindGameObjectWithTag("Player").transform.position);
+		return (int)at.x + " " + (int)at.y;
+	}
+
 	// What the program prints while the commands run.
 	protected static string Printed(string commands)
 	{
