@@ -10,7 +10,13 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float angularVelocity;	// degrees per second
-		public bool isKinematic;
+		bool kinematic;
+		// Turning a body kinematic stops it where it is; the scripts save its motion first.
+		public bool isKinematic
+		{
+			get { return kinematic; }
+			set { if (value && !kinematic) { velocity = Vector2.zero; angularVelocity = 0f; } kinematic = value; }
+		}
 		public float gravityScale = 1f;
 		public float mass = 1f;
 		public float drag;
