@@ -19,7 +19,9 @@ public class SaveManager : Singleton<SaveManager> {
 	//////////// settings ////////////
 
 	// Sound is on until the player turns it off.
+	public void saveBGM(bool on){ saveInt("BGM", on ? 1 : 0); }
 	public bool loadBGM(){ return loadInt("BGM", 1) != 0; }
+	public void saveSE(bool on){ saveInt("SE", on ? 1 : 0); }
 	public bool loadSE(){ return loadInt("SE", 1) != 0; }
 
 	//////////// hearts ////////////

@@ -187,8 +187,14 @@ public static class WindowScenes
 	static void OptionWindow(string name, string tag, bool titleBack)
 	{
 		WindowFsm fsm = Dummy(name, tag, 301);
-		On(fsm, "BGMButton", 302, f => Singleton<AudioManager>.Instance.setBGMOnOff(!Singleton<AudioManager>.Instance.isBGMOn()));
-		On(fsm, "SEButton", 303, f => Singleton<AudioManager>.Instance.setSEOnOff(!Singleton<AudioManager>.Instance.isSEOn()));
+		On(fsm, "BGMButton", 302, f => {
+			Singleton<AudioManager>.Instance.setBGMOnOff(!Singleton<AudioManager>.Instance.isBGMOn());
+			Singleton<SaveManager>.Instance.saveBGM(Singleton<AudioManager>.Instance.isBGMOn());
+		});
+		On(fsm, "SEButton", 303, f => {
+			Singleton<AudioManager>.Instance.setSEOnOff(!Singleton<AudioManager>.Instance.isSEOn());
+			Singleton<SaveManager>.Instance.saveSE(Singleton<AudioManager>.Instance.isSEOn());
+		});
 		if (titleBack) {
 			On(fsm, "TitleBackButton", 306, f => State.loadingTitleScene(ended => { if (ended) State.gotoTitleScene(); }));
 		}

@@ -27,6 +27,16 @@ public class AudioTests : Play
 	}
 
 	[Fact]
+	public void TheOptionWindowsSoundSwitchesAreKeptAcrossRuns()
+	{
+		Run("event STAGESELECT_SCENE/OPTION_BUTTON\nclick BGMButton");
+		Assert.False(Singleton<AudioManager>.Instance.isBGMOn());
+		Restart();
+		Assert.False(Singleton<AudioManager>.Instance.isBGMOn());
+		Assert.True(Singleton<AudioManager>.Instance.isSEOn());
+	}
+
+	[Fact]
 	public void OneSoundPlaysAtMostFiveTimesInAFrame()
 	{
 		for (int i = 0; i < 8; i++) {
