@@ -160,12 +160,19 @@ public class StageManager : MonoBehaviour, ISceneManager
         if(!result)
         {
             // ステージの読み込みに失敗した場合、StageSelectに戻る。
-            Singleton<GameStateManager>.Instance.gotoStageRetry(false);
+            StartCoroutine(retryFromStageSelect());
             if (Singleton<AnalyticsManager>.Instance != null)
                 Singleton<AnalyticsManager>.Instance.sendException("StageBuildFailed", true);
             return;
         }
 	}
+
+    // The stage scene's own load ends a frame after Start; stage select is loaded after it.
+    IEnumerator retryFromStageSelect()
+    {
+        yield return 0;
+        Singleton<GameStateManager>.Instance.loadingRetryStageScene(loaded => { if (loaded) Singleton<GameStateManager>.Instance.gotoStageRetry(false); });
+    }
 
     /// <summary>
     /// The stage-start FSM event is sent before this listener subscribes, so this object does not
