@@ -34,7 +34,11 @@ public class EnemyFly : Enemy
 	{
 		base.OnCollisionEnter2D(col);
 		// Before the balloon breaks, hits do normal damage only. After that, the first contact
-		// with any listed tag breaks the enemy once, guarded by destroy.
+		// with any listed tag breaks the enemy once, guarded by destroy and by a hit that has
+		// already broken it.
+		if( hp < 0 ){
+			return;
+		}
 		if( breakBalloon == false ){
 			return;
 		}
