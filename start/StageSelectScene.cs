@@ -28,6 +28,10 @@ public static partial class Scenes
 		Build.Path(root, "GUI/UnableNGUITouchPanel", typeof(BoxCollider));
 		Build.Obj("Unable2DTouchPanel", root, typeof(BoxCollider2D)).transform.position = new Vector3(0f, 0f, -1f);
 		root.AddComponent<DeployStageButtons>().stageButtonPrefab = Prefab("StageButton", StageButton);
+		// The debug buttons that set up a marker of their own and replay its clear motion.
+		GameObject test = (GameObject)UnityEngine.Object.Instantiate(Prefab("StageButton", StageButton), new Vector3(0f, -3f, 0f), Quaternion.identity);
+		test.name = "TestStage";
+		Build.Obj("TestStageClear", root, typeof(_testStageClear)).GetComponent<_testStageClear>().stage = test.GetComponent<StageButton>();
 		root.AddComponent<StageSelectRandomADs>();
 		root.AddComponent<StageSelectManager>();
 

@@ -274,8 +274,9 @@ public static class WindowScenes
 		On(fsm, "OptionButton", 203, f => State.dispOption1Window());
 		Scenes.MainCamera();
 		for (int i = 0; i < 3; i++) {
-			GameObject ball = Build.Obj("TitleBall" + i, null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Title_PrecipitateBall));
+			GameObject ball = Build.Obj("TitleBall" + i, null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Title_PrecipitateBall), typeof(testshoot));
 			ball.transform.position = new Vector3(-3f + 3f * i, 5f, 0f);
+			ball.GetComponent<testshoot>().pow = new Vector2(1f - i, 0f);
 		}
 		GameObject ground = Build.Tagged(Build.Obj("Ground", null, typeof(BoxCollider2D)), "Ground");
 		ground.transform.position = new Vector3(0f, -5f, 0f);

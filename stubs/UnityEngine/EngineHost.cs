@@ -92,6 +92,7 @@ namespace UnityEngine
 			RunInvokes();
 			RunCoroutines(0);
 			foreach (Behaviour b in live.ToArray()) if (b.live && b.started) Send(b, "LateUpdate", null, false);
+			foreach (Behaviour b in live.ToArray()) if (b.live && b.started) Send(b, "OnGUI", null, false);
 			RunCoroutines(2);
 			RunDestroys();
 			RunLoads();

@@ -145,10 +145,15 @@ namespace UnityEngine
 		public static void DrawWireSphere(Vector3 center, float radius) { }
 	}
 
-	// Immediate-mode GUI: nothing is drawn, so no button is ever clicked.
+	// Immediate-mode GUI: nothing is drawn; a button is clicked when the mouse is let go over its
+	// rectangle (GUI coordinates run from the top left of the screen).
 	public static class GUI
 	{
-		public static bool Button(Rect position, string text) { return false; }
+		public static bool Button(Rect position, string text)
+		{
+			Vector3 mouse = Input.mousePosition;
+			return Input.GetMouseButtonUp(0) && position.Contains(new Vector2(mouse.x, Screen.height - mouse.y));
+		}
 		public static void Label(Rect position, string text) { }
 	}
 

@@ -568,10 +568,27 @@ public class StageObjectTests : Play
 		Assert.StartsWith("scenes: TitleManager\n", Run("screen"));
 		Title_PrecipitateBall[] balls = Object.FindObjectsOfType<Title_PrecipitateBall>();
 		Assert.Equal(3, balls.Length);
+		Assert.True(GameObject.Find("TitleBall0").transform.position.x > -2.5f);
+		Assert.True(GameObject.Find("TitleBall2").transform.position.x < 2.5f);
 		Run("wait 3");
 		foreach (Title_PrecipitateBall ball in balls) {
 			Assert.Equal(180f, ball.transform.rotation.eulerAngles.z, 1);
 			Assert.InRange(ball.transform.position.y, -4.1f, -3.9f);
 		}
+	}
+
+	[Fact]
+	public void TheDebugButtonsSetUpATestMarkerAndReplayItsClear()
+	{
+		StageSaveData data = Singleton<LevelManager>.Instance.getStageScoreData(1);
+		data.star1 = true;
+		Singleton<LevelManager>.Instance.setStageScoreData(1, data);
+		GameObject marker = GameObject.Find("TestStage");
+		Run("tap 200 500");
+		Assert.Equal(1, marker.GetComponent<StageButton>().myStageNum);
+		Assert.True(marker.transform.Find("Base/Star1").gameObject.activeSelf);
+		Run("tap 200 400\nwait 1");
+		Assert.NotNull(GameObject.Find("StageClearEffect(Clone)"));
+		Assert.Equal(Vector3.one, marker.transform.Find("Base").localScale);
 	}
 }
