@@ -110,7 +110,7 @@ public static class Common
 	{
 		GameObject obj = new GameObject("AchievementManager");
 		GameObject pop = Scenes.Prefab("AchievementPop", AchievementPop);
-		GameObject board = Scenes.Prefab("AchievementBoard", () => global::Build.Obj("AchievementBoard", null, typeof(AchievementBoardUI)));
+		GameObject board = Scenes.Prefab("AchievementBoard", AchievementBoard);
 		GameObject item = Scenes.Prefab("AchievementItem", () => global::Build.Obj("AchievementItem", null, typeof(AchievementBoardItem)));
 		AchievementPopup popup = obj.AddComponent<AchievementPopup>();
 		global::Build.Set(popup, "popPrefab", pop.GetComponent<AchievementPopUI>());
@@ -136,6 +136,15 @@ public static class Common
 		global::Build.Set(pop.GetComponent<AchievementPopUI>(), "iconSprite", global::Build.Path(pop, "Icon", typeof(UISprite)).GetComponent<UISprite>());
 		global::Build.Set(pop.GetComponent<AchievementPopUI>(), "titleLabel", global::Build.Path(pop, "Title", typeof(UILabel)).GetComponent<UILabel>());
 		return pop;
+	}
+
+	// The board and its close button, which calls the board's hide.
+	static GameObject AchievementBoard()
+	{
+		GameObject board = global::Build.Obj("AchievementBoard", null, typeof(AchievementBoardUI));
+		GameObject close = global::Build.Path(board, "CloseButton", typeof(BoxCollider), typeof(Animator), typeof(NGUIButtonCallMeth));
+		close.GetComponent<NGUIButtonCallMeth>().clickEvents.Add(new EventDelegate(board.GetComponent<AchievementBoardUI>(), "hide"));
+		return board;
 	}
 
 	// The coin and heart views over every scene.

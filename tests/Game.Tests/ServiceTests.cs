@@ -15,6 +15,10 @@ public class ServiceTests : Play
 		Assert.NotNull(board);
 		Assert.Same(GameObject.FindGameObjectWithTag("GUIRoot").transform, board.transform.parent);
 		Assert.True(board.GetComponentsInChildren<AchievementBoardItem>().Length > 0);
+		Run("click CloseButton");
+		Assert.Null(Find<AchievementBoardUI>());
+		Run("event STAGESELECT_SCENE/ACHIVEMENT_BUTTON");
+		Assert.NotNull(Find<AchievementBoardUI>());
 	}
 
 	[Fact]
