@@ -23,6 +23,19 @@ public class ProgressTests : Play
 	}
 
 	[Fact]
+	public void TheAddHeartWindowOpensOnlyWhenHeartsAreShortAndTheReminderFollowsThePause()
+	{
+		Assert.Contains("scenes: StageSelectManager\n", Run("click HeartPlus\nscreen"));
+		Singleton<HeartManager>.Instance.useHeart(1);
+		Assert.Contains("scenes: StageSelectManager | AddHeartWindow\n", Run("click HeartPlus\nscreen"));
+		Assert.Contains("HeartLabel: 4", Run("screen"));
+		EngineHost.Pause(true);
+		Assert.Single(FelloPush.Scheduled);
+		EngineHost.Pause(false);
+		Assert.Empty(FelloPush.Scheduled);
+	}
+
+	[Fact]
 	public void TheLoginBonusComesOnceADay()
 	{
 		Assert.Equal(10, Singleton<CoinManager>.Instance.currentCoin());
@@ -48,6 +61,7 @@ public class ProgressTests : Play
 		Run("event COINSHOP_WINDOW/BUY_COIN 1");
 		int coins = Singleton<CoinManager>.Instance.currentCoin();
 		Assert.True(coins > 10);
+		Assert.Contains("CoinLabel: " + coins + "\n", Run("screen"));
 		Singleton<CoinManager>.Instance.addCoin(99999);
 		Assert.Equal(9999, Singleton<CoinManager>.Instance.currentCoin());
 	}
