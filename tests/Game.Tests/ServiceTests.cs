@@ -28,4 +28,11 @@ public class ServiceTests : Play
 		Assert.Contains(GoogleUniversalAnalytics.SentHits, hit => hit.ContainsKey("cd") && hit["cd"] == "ChanceScene_Option2");
 		Assert.All(Object.FindObjectsOfType<NendAdBanner>(), banner => Assert.False(banner.Showing));
 	}
+
+	[Fact]
+	public void TheBackKeyOnTheMapShowsTheFinishAd()
+	{
+		Run("back");
+		Assert.Contains(GoogleUniversalAnalytics.SentHits, hit => hit.ContainsKey("el") && hit["el"] == "Show_GameFeat AD");
+	}
 }
