@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Counts of the special items held, kept through SaveManager. Every change sends
-/// ITEM_COUNT/CHANGED with the new count; using an item that is not held sends ITEM_COUNT/ITEM_LACK.
+/// Counts of the special items held, kept through SaveManager; using an item that is not held
+/// sends ITEM_COUNT/ITEM_LACK.
 /// </summary>
 public class ItemManager : Singleton<ItemManager> {
 
@@ -28,32 +28,8 @@ public class ItemManager : Singleton<ItemManager> {
 			Singleton<FsmEventConnection>.Instance.sendFSMGlobalEvent(2201, 0);
 			return false;
 		}
-		changeCount(item, count - 1);
+		// UseItemManager sends ITEM_COUNT/CHANGED once the item is in play.
+		Singleton<SaveManager>.Instance.saveItemCount(item, count - 1);
 		return true;
-	}
-
-	/// <summary>
-	/// Adds num items (a bought or given pack); false with ERROR/ITEM_OVER_FLOW when the count
-	/// would pass Constants.Setting.ITEM_MAX.
-	/// </summary>
-	public bool addItem(SPECIAL_ITEMS item, int num)
-	{
-		int count = currentItemCount(item);
-		if(num <= 0){
-			return false;
-		}
-		if(count + num > Constants.Setting.ITEM_MAX){
-			Singleton<FsmEventConnection>.Instance.sendFSMGlobalEvent(2301, 0);
-			return false;
-		}
-		changeCount(item, count + num);
-		return true;
-	}
-
-	private void changeCount(SPECIAL_ITEMS item, int count)
-	{
-		Singleton<SaveManager>.Instance.saveItemCount(item, count);
-		// ITEM_COUNT/CHANGED
-		Singleton<FsmEventConnection>.Instance.sendFSMGlobalEvent(2200, count);
 	}
 }

@@ -176,9 +176,8 @@ public class SaveManager : Singleton<SaveManager> {
 	{
 		try{
 			return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key) : null;
-		}catch(Exception e){
-			Debug.LogError("SaveManager read failed [" + key + "] " + e.Message);
-			sendError(2313);
+		}catch(Exception){
+			readFailed(key);
 			return null;
 		}
 	}

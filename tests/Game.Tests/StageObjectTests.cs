@@ -348,7 +348,7 @@ public class StageObjectTests : Play
 		List<int> events = new List<int>();
 		Singleton<FsmEventConnection>.Instance.FSMEventReciveEvent += (id, arg) => events.Add(id);
 		EnterStage(1);
-		Singleton<ItemManager>.Instance.addItem(SPECIAL_ITEMS.POWERUP_ITEM, 2);
+		Singleton<SaveManager>.Instance.saveItemCount(SPECIAL_ITEMS.POWERUP_ITEM, 2);
 		Run("click SpecialItemButton\nwait 1\nclick POWERUP_ITEM");
 		Assert.Equal(1, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.POWERUP_ITEM));
 		Transform equipped = Stage().transform.Find("EquipedSpecialItems");
@@ -366,8 +366,8 @@ public class StageObjectTests : Play
 	public void AnItemIsNotUsedTwiceAtOnceNorAfterTheShot()
 	{
 		EnterStage(1);
-		Singleton<ItemManager>.Instance.addItem(SPECIAL_ITEMS.POWERUP_ITEM, 3);
-		Singleton<ItemManager>.Instance.addItem(SPECIAL_ITEMS.IGNORE_ITEM, 3);
+		Singleton<SaveManager>.Instance.saveItemCount(SPECIAL_ITEMS.POWERUP_ITEM, 3);
+		Singleton<SaveManager>.Instance.saveItemCount(SPECIAL_ITEMS.IGNORE_ITEM, 3);
 		Run("click SpecialItemButton\nwait 1\nclick POWERUP_ITEM\nclick POWERUP_ITEM");
 		Assert.Equal(2, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.POWERUP_ITEM));
 		Run("drag " + BallOnScreen() + " 368 235\nclick IGNORE_ITEM");
