@@ -111,7 +111,7 @@ public static class Common
 		GameObject obj = new GameObject("AchievementManager");
 		GameObject pop = Scenes.Prefab("AchievementPop", AchievementPop);
 		GameObject board = Scenes.Prefab("AchievementBoard", AchievementBoard);
-		GameObject item = Scenes.Prefab("AchievementItem", () => global::Build.Obj("AchievementItem", null, typeof(AchievementBoardItem)));
+		GameObject item = Scenes.Prefab("AchievementItem", AchievementItem);
 		AchievementPopup popup = obj.AddComponent<AchievementPopup>();
 		global::Build.Set(popup, "popPrefab", pop.GetComponent<AchievementPopUI>());
 		global::Build.Set(popup, "guiRootTag", "GUIRoot");
@@ -136,6 +136,16 @@ public static class Common
 		global::Build.Set(pop.GetComponent<AchievementPopUI>(), "iconSprite", global::Build.Path(pop, "Icon", typeof(UISprite)).GetComponent<UISprite>());
 		global::Build.Set(pop.GetComponent<AchievementPopUI>(), "titleLabel", global::Build.Path(pop, "Title", typeof(UILabel)).GetComponent<UILabel>());
 		return pop;
+	}
+
+	// One line of the board: the icon, the title and the description.
+	static GameObject AchievementItem()
+	{
+		GameObject item = global::Build.Obj("AchievementItem", null, typeof(AchievementBoardItem));
+		global::Build.Set(item.GetComponent<AchievementBoardItem>(), "iconSprite", global::Build.Path(item, "Icon", typeof(UISprite)).GetComponent<UISprite>());
+		global::Build.Set(item.GetComponent<AchievementBoardItem>(), "titleLabel", global::Build.Path(item, "Title", typeof(UILabel)).GetComponent<UILabel>());
+		global::Build.Set(item.GetComponent<AchievementBoardItem>(), "descriptionLabel", global::Build.Path(item, "Description", typeof(UILabel)).GetComponent<UILabel>());
+		return item;
 	}
 
 	// The board and its close button, which calls the board's hide.

@@ -17,7 +17,7 @@ public static class GameStart
 		Scenes.Register();
 		EngineHost.RegisterScene("Common", Common.Build);
 		EngineHost.LoadScene("Common", true);
-		EngineHost.LoadScene("StageSelectScene", false);
+		EngineHost.LoadScene("TitleScene", false);
 		EngineHost.RunFrames(FramesAfterCommand);
 	}
 
@@ -54,7 +54,10 @@ public static class GameStart
 			EngineHost.SetMouse(to, false);
 			break;
 		case "click":
-			output = InFrame(() => Click(string.Join(" ", words.Skip(1))));
+			int nth = 0;
+			bool numbered = words.Length > 2 && int.TryParse(words[words.Length - 1], out nth);
+			string name = string.Join(" ", words.Skip(1).Take(words.Length - (numbered ? 2 : 1)));
+			output = InFrame(() => Click(name, nth));
 			break;
 		case "event":
 			output = InFrame(() => SendEvent(words[1], words.Length > 2 ? int.Parse(words[2]) : 0));
@@ -94,14 +97,20 @@ public static class GameStart
 		return float.Parse(word, CultureInfo.InvariantCulture);
 	}
 
-	// What NGUI does after its hit test finds the object: press, release, click.
-	static string Click(string name)
+	// What NGUI does after its hit test finds the object: press, release, click. The last active
+	// object of that name, or the nth (from 1); the hit test skips an object whose collider is off.
+	static string Click(string name, int nth)
 	{
-		GameObject target = UnityEngine.Object.FindObjectsOfType<Transform>()
+		GameObject[] named = UnityEngine.Object.FindObjectsOfType<Transform>()
 			.Select(t => t.gameObject)
-			.LastOrDefault(o => o.name == name && o.activeInHierarchy);
-		if (target == null) {
-			return "no active object named " + name;
+			.Where(o => o.name == name && o.activeInHierarchy).ToArray();
+		if (named.Length == 0 || nth > named.Length) {
+			return "no active object named " + name + (nth > 0 ? " number " + nth : "");
+		}
+		GameObject target = named[nth > 0 ? nth - 1 : named.Length - 1];
+		Collider collider = target.GetComponent<Collider>();
+		if (collider == null || !collider.enabled) {
+			return name + ": its collider is off, so the touch does not reach it";
 		}
 		UICamera.Click(target);
 		return string.Empty;

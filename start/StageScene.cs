@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using UnityEngine;
 
@@ -17,6 +18,33 @@ public static class StageScene
 		{
 			Destroy(gameObject, time);
 		}
+	}
+
+	// Plays the part of a special item's effect, whose scripts were lost with its prefab: the item's
+	// turn starts when the effect appears and ends a moment later, and the effect removes itself.
+	// What the item does to the play is not rebuilt.
+	public class ItemEffect : MonoBehaviour
+	{
+		public SPECIAL_ITEMS item;
+		public float time = 1.5f;
+
+		IEnumerator Start()
+		{
+			StageManager stage = GameObject.FindGameObjectWithTag("StageManager").GetComponent<StageManager>();
+			stage.onUseSpecialItem(item);
+			yield return new WaitForSeconds(time);
+			stage.onUseSpecialItemEffectEnd(item);
+			Destroy(gameObject);
+		}
+	}
+
+	static GameObject Effect(string name, SPECIAL_ITEMS item)
+	{
+		return Scenes.Prefab("Stage/" + name, () => {
+			GameObject effect = Build.Obj(name, null, typeof(ItemEffect));
+			effect.GetComponent<ItemEffect>().item = item;
+			return effect;
+		});
 	}
 
 	public static void Register()
@@ -116,11 +144,11 @@ public static class StageScene
 		Build.Set(bonus, "bonusPopPrefab", Scenes.Prefab("Stage/BonusPop", () => new GameObject("BonusPop")));
 		Build.Set(bonus, "bonusEffectPrefab", Scenes.Prefab("Stage/BonusEffect", () => new GameObject("BonusEffect")));
 		UseItemManager use = root.AddComponent<UseItemManager>();
-		Build.Set(use, "atomicBombItemPrefab", Scenes.Prefab("Stage/AtomicBombItem", () => new GameObject("AtomicBombItem")));
-		Build.Set(use, "holeInItemPrefab", Scenes.Prefab("Stage/HoleInItem", () => new GameObject("HoleInItem")));
-		Build.Set(use, "ignoreItemPrefab", Scenes.Prefab("Stage/IgnoreItem", () => new GameObject("IgnoreItem")));
-		Build.Set(use, "magnetItemPrefab", Scenes.Prefab("Stage/MagnetItem", () => new GameObject("MagnetItem")));
-		Build.Set(use, "powerUpItemPrefab", Scenes.Prefab("Stage/PowerUpItem", () => new GameObject("PowerUpItem")));
+		Build.Set(use, "atomicBombItemPrefab", Effect("AtomicBombItem", SPECIAL_ITEMS.ATOMICBOMB_ITEM));
+		Build.Set(use, "holeInItemPrefab", Effect("HoleInItem", SPECIAL_ITEMS.HOLEIN_ITEM));
+		Build.Set(use, "ignoreItemPrefab", Effect("IgnoreItem", SPECIAL_ITEMS.IGNORE_ITEM));
+		Build.Set(use, "magnetItemPrefab", Effect("MagnetItem", SPECIAL_ITEMS.MAGNET_ITEM));
+		Build.Set(use, "powerUpItemPrefab", Effect("PowerUpItem", SPECIAL_ITEMS.POWERUP_ITEM));
 		Build.Set(use, "itemUsePopPrefab", Scenes.Prefab("Stage/ItemUsePop", () => Build.Obj("ItemUsePop", null, typeof(UISprite), typeof(SpecialItemPop))));
 		BallLostPop lost = root.AddComponent<BallLostPop>();
 		Build.Set(lost, "obPopPrefab", Scenes.Prefab("Stage/OBPop", () => Build.Obj("OBPop", null, typeof(PopAnimation))));
@@ -402,6 +430,8 @@ public static class StageScene
 		Build.Set(conveyor.GetComponent<Conveyor>(), "conveyorParts", Scenes.Prefab("Stage/ConveyorParts", () => {
 			GameObject parts = Boxed("ConveyorParts", "Gimmick", 0, false, 1f, 0.2f, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(ConveyorParts));
 			parts.GetComponent<Rigidbody2D>().isKinematic = true;
+			// Conveyor places each part by its left edge.
+			parts.GetComponent<BoxCollider2D>().center = new Vector2(0.5f, 0f);
 			parts.GetComponent<SpriteRenderer>().sprite = Scenes.Blank("ConveyorParts", 100, 20);
 			return parts;
 		}));

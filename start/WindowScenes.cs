@@ -27,13 +27,22 @@ public static class WindowScenes
 	}
 
 	// Plays the part of a window scene's PlayMaker FSM where the code has no manager class: it
-	// carries out the window's button events through GameStateManager, and once the window is
-	// closed it sends the window's END event (StageManager resumes or goes on from it).
+	// enters its first state's action when the window opens, carries out the window's button
+	// events through GameStateManager, and once the window is closed it sends the window's END
+	// event (StageManager resumes or goes on from it).
 	public class WindowFsm : MonoBehaviour
 	{
 		public int endEvent;
+		public HutongGames.PlayMaker.FsmStateAction enter;
 		public Dictionary<int, Action<WindowFsm>> actions = new Dictionary<int, Action<WindowFsm>>();
 		bool closing;
+
+		void Start()
+		{
+			if (enter != null) {
+				enter.OnEnter();
+			}
+		}
 
 		void OnEnable()
 		{
@@ -201,12 +210,19 @@ public static class WindowScenes
 		On(fsm, "BackButton", 307, f => f.close());
 	}
 
-	// Its END ends a pause that the stage's shop button made.
+	// Its END ends a pause that the stage's shop button made. Each item pack's buy button, named
+	// after the pack, asks the confirm window to buy it.
 	static void ItemShopWindow()
 	{
 		WindowFsm fsm = Dummy("ItemShopWindow", "ItemShopWindowManager", 1401);
 		On(fsm, "ReturnButton", 1402, f => f.close());
 		On(fsm, "CoinShopButton", 1403, f => State.dispCoinShopWindow());
+		foreach (PURCHASE_ITEM_PACK pack in Enum.GetValues(typeof(PURCHASE_ITEM_PACK))) {
+			if (pack >= PURCHASE_ITEM_PACK.ATOMICBOMB_ITEM_1) {
+				GameObject buy = Build.Path(fsm.gameObject, "GUI/Packs/" + pack, typeof(BoxCollider), typeof(Animator), typeof(NGUIButtonCallMeth));
+				buy.GetComponent<NGUIButtonCallMeth>().clickEvents.Add(new EventDelegate(() => State.dispBuyItemConfirmWindow(pack)));
+			}
+		}
 	}
 
 	static void BuyItemConfirmWindow()
@@ -265,11 +281,12 @@ public static class WindowScenes
 		root.AddComponent<TipsListWindowManager>();
 	}
 
-	// The title (reached from Option2's title button): start goes to stage select through the
-	// loading scene; the title's balls fall and dive.
+	// The title, where the game begins (and Option2's title button returns): its music plays, start
+	// goes to stage select through the loading scene; the title's balls fall and dive.
 	static void TitleScene()
 	{
 		WindowFsm fsm = Dummy("TitleManager", "TitleManager", 0);
+		fsm.enter = new HutongGames.PlayMaker.Actions.PlayBGMAction { bgmTag = BGM_TAG.TITLE };
 		On(fsm, "StartButton", 202, f => State.gotoStageSelectFromTitle());
 		On(fsm, "OptionButton", 203, f => State.dispOption1Window());
 		Scenes.MainCamera();

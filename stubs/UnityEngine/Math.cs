@@ -356,6 +356,12 @@ namespace UnityEngine
 		static System.Random rng = new System.Random(0);
 		static int seedValue;
 
+		// Each run of the game draws the same numbers.
+		static Random()
+		{
+			EngineHost.OnReset += () => { rng = new System.Random(seedValue); };
+		}
+
 		public static int seed { get { return seedValue; } set { seedValue = value; rng = new System.Random(value); } }
 		public static float value { get { return (float)rng.NextDouble(); } }
 		public static int Range(int min, int max) { return min >= max ? min : rng.Next(min, max); }

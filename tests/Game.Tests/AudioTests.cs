@@ -1,5 +1,4 @@
 using System.Linq;
-using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 using Xunit;
 
@@ -39,6 +38,7 @@ public class AudioTests : Play
 	[Fact]
 	public void OneSoundPlaysAtMostFiveTimesInAFrame()
 	{
+		Run("wait 2");
 		for (int i = 0; i < 8; i++) {
 			Singleton<AudioManager>.Instance.playSE(SE_TAG.BUTTON_PUSHUP);
 		}
@@ -50,11 +50,10 @@ public class AudioTests : Play
 	}
 
 	[Fact]
-	public void ThePlayMakerActionsReachTheAudioManager()
+	public void TheTitlesStateMachinePlaysItsMusic()
 	{
-		PlayBGMAction action = new PlayBGMAction();
-		action.bgmTag = BGM_TAG.TITLE;
-		action.OnEnter();
+		GameStart.Quit();
+		GameStart.Boot();
 		Assert.Single(Playing("TITLE"));
 	}
 

@@ -6,14 +6,20 @@ using Xunit;
 public class FlowTests : Play
 {
 	[Fact]
-	public void BootReachesStageSelectWithTheManagersKept()
+	public void TheGameBeginsAtTheTitleWhoseStartGoesToTheHighestPlayableStageWithTheManagersKept()
 	{
-		Assert.StartsWith("scenes: StageSelectManager\n", Run("screen"));
-		Assert.NotNull(Singleton<FsmEventConnection>.Instance);
-		Assert.NotNull(Singleton<LevelManager>.Instance);
-		Assert.Equal(5, Singleton<HeartManager>.Instance.currentHeart());
+		for (int stage = 2; stage <= 4; stage++) {
+			StageSaveData data = Singleton<LevelManager>.Instance.getStageScoreData(stage);
+			data.playable = true;
+			Singleton<LevelManager>.Instance.setStageScoreData(stage, data);
+		}
+		GameStart.Quit();
+		GameStart.Boot();
 		GameObject manager = Singleton<GameStateManager>.Instance.gameObject;
-		Run("event STAGESELECT_SCENE/STAGE_BUTTON 1\nevent START_STAGE_WINDOW/PLAY_BUTTON\nwait 1");
+		Assert.StartsWith("scenes: TitleManager\n", Run("screen"));
+		Assert.Contains("scenes: StageSelectManager\n", Run("click StartButton\nscreen"));
+		Assert.Equal(GameObject.Find("Stage 4").transform.position, Find<SelectIconMove>().iconSprite.position);
+		Assert.Contains("StageLabel: ステージ 4", Run("tap 568 320\nscreen"));
 		Assert.Same(manager, Singleton<GameStateManager>.Instance.gameObject);
 	}
 

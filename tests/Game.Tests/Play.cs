@@ -5,7 +5,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Boots the start on a fresh save folder; the tests drive it with the start's own commands.
+// Boots the start on a fresh save folder and goes from the title to the map; the tests drive it
+// with the start's own commands.
 public abstract class Play
 {
 	protected readonly string saveFolder;
@@ -15,14 +16,21 @@ public abstract class Play
 		saveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(saveFolder);
 		Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", saveFolder);
+		Boot();
+	}
+
+	// A run of the start, from the title's start button to the map.
+	protected static void Boot()
+	{
 		GameStart.Boot();
+		Run("click StartButton");
 	}
 
 	// A new run of the start on the same save folder, after the last one quit.
 	protected static void Restart()
 	{
 		GameStart.Quit();
-		GameStart.Boot();
+		Boot();
 	}
 
 	protected static string Run(string commands)

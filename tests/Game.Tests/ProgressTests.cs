@@ -23,7 +23,7 @@ public class ProgressTests : Play
 	}
 
 	[Fact]
-	public void TheAddHeartWindowOpensOnlyWhenHeartsAreShortAndTheReminderFollowsThePause()
+	public void TheAddHeartWindowOpensOnlyWhenHeartsAreShortAndSellsAHeartForCoins()
 	{
 		Assert.Contains("scenes: StageSelectManager\n", Run("click HeartPlus\nscreen"));
 		Singleton<HeartManager>.Instance.useHeart(1);
@@ -33,6 +33,8 @@ public class ProgressTests : Play
 		Assert.Single(FelloPush.Scheduled);
 		EngineHost.Pause(false);
 		Assert.Empty(FelloPush.Scheduled);
+		Singleton<CoinManager>.Instance.addCoin(90);
+		Assert.Contains("CoinLabel: 0\nHeartLabel: 5\n", Run("click BuyButton\nclick OKButton\nscreen"));
 	}
 
 	[Fact]

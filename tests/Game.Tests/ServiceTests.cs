@@ -14,7 +14,8 @@ public class ServiceTests : Play
 		AchievementBoardUI board = Find<AchievementBoardUI>();
 		Assert.NotNull(board);
 		Assert.Same(GameObject.FindGameObjectWithTag("GUIRoot").transform, board.transform.parent);
-		Assert.True(board.GetComponentsInChildren<AchievementBoardItem>().Length > 0);
+		AchievementBoardItem[] items = board.GetComponentsInChildren<AchievementBoardItem>();
+		Assert.Equal(AchievementIDName.IDS, items.Select(item => item.transform.Find("Title").GetComponent<UILabel>().text));
 		Run("click CloseButton");
 		Assert.Null(Find<AchievementBoardUI>());
 		Run("event STAGESELECT_SCENE/ACHIVEMENT_BUTTON");

@@ -107,6 +107,11 @@ public class StageObjectTests : Play
 		Run("wait 1");
 		Assert.InRange(ball.velocity.x, 0.9f, 1.1f);
 		Assert.True(ball.transform.position.x > 0.5f, "the belt carries the ball");
+		// The belt's right end, where the layout puts it, carries the ball too.
+		ball.transform.position = new Vector3(2.8f, -0.5f, 0f);
+		ball.velocity = Vector2.zero;
+		Run("wait 0.2");
+		Assert.InRange(ball.velocity.x, 0.9f, 1.1f);
 
 		ball = Launch(7f, 0.5f, 0f, 0f);
 		Run("wait 0.1");
@@ -340,38 +345,56 @@ public class StageObjectTests : Play
 		Assert.True(enemies[0] != null, "and not the one far away");
 	}
 
-	// ---- Job 16: special items ----
+	// ---- Jobs 16 and 24: special items, bought in the item shop ----
 
 	[Fact]
-	public void AnItemButtonUsesAHeldItemAndRefusesWithoutOne()
+	public void AnItemPackBoughtInTheShopIsUsedInAStageForOneTurn()
 	{
 		List<int> events = new List<int>();
 		Singleton<FsmEventConnection>.Instance.FSMEventReciveEvent += (id, arg) => events.Add(id);
+		Singleton<CoinManager>.Instance.addCoin(90);
+		Run("event STAGESELECT_SCENE/SHOP_BUTTON\nclick POWERUP_ITEM_3\nclick OKButton\nclick ReturnButton");
+		Assert.Equal(4, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.POWERUP_ITEM));
+		Assert.Equal(93, Singleton<CoinManager>.Instance.currentCoin());
+
 		EnterStage(1);
-		Singleton<SaveManager>.Instance.saveItemCount(SPECIAL_ITEMS.POWERUP_ITEM, 2);
 		Run("click SpecialItemButton\nwait 1\nclick POWERUP_ITEM");
-		Assert.Equal(1, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.POWERUP_ITEM));
+		Assert.Equal(3, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.POWERUP_ITEM));
 		Transform equipped = Stage().transform.Find("EquipedSpecialItems");
 		Assert.NotNull(equipped.Find("PowerUpItem(Clone)"));
 		Assert.Single(Object.FindObjectsOfType<SpecialItemPop>());
-		Assert.Equal("1", GameObject.Find("POWERUP_ITEM").transform.Find("Label").GetComponent<UILabel>().text);
+		Assert.Equal("3", GameObject.Find("POWERUP_ITEM").transform.Find("Label").GetComponent<UILabel>().text);
+		Assert.Contains("collider is off", Run("click BallSelectIcon(Clone)"));
+		Run("click POWERUP_ITEM");
+		Assert.Equal(3, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.POWERUP_ITEM));
 
+		Run("wait 2");
+		Assert.Null(equipped.Find("PowerUpItem(Clone)"));
+		Assert.DoesNotContain("collider is off", Run("click POWERUP_ITEM\nwait 2\nclick BallSelectIcon(Clone)"));
+		Assert.Equal(2, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.POWERUP_ITEM));
 		Run("click MAGNET_ITEM");
-		Assert.Equal(0, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.MAGNET_ITEM));
 		Assert.Null(equipped.Find("MagnetItem(Clone)"));
 		Assert.Contains(2201, events);
+		Run("drag " + BallOnScreen() + " 368 235\nclick POWERUP_ITEM");
+		Assert.Equal(2, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.POWERUP_ITEM));
 	}
 
 	[Fact]
-	public void AnItemIsNotUsedTwiceAtOnceNorAfterTheShot()
+	public void APurchaseWithTooFewCoinsOrFullHeartsChangesNothing()
 	{
-		EnterStage(1);
-		Singleton<SaveManager>.Instance.saveItemCount(SPECIAL_ITEMS.POWERUP_ITEM, 3);
-		Singleton<SaveManager>.Instance.saveItemCount(SPECIAL_ITEMS.IGNORE_ITEM, 3);
-		Run("click SpecialItemButton\nwait 1\nclick POWERUP_ITEM\nclick POWERUP_ITEM");
-		Assert.Equal(2, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.POWERUP_ITEM));
-		Run("drag " + BallOnScreen() + " 368 235\nclick IGNORE_ITEM");
-		Assert.Equal(3, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.IGNORE_ITEM));
+		Run("event STAGESELECT_SCENE/SHOP_BUTTON\nclick MAGNET_ITEM_4\nclick OKButton\nclick ReturnButton");
+		Assert.Equal(0, Singleton<ItemManager>.Instance.currentItemCount(SPECIAL_ITEMS.MAGNET_ITEM));
+		Assert.Equal(10, Singleton<CoinManager>.Instance.currentCoin());
+		Assert.Contains(NativeDialogs.Shown, d => d.Message.Contains("コインが不足"));
+
+		Singleton<HeartManager>.Instance.useHeart(1);
+		Singleton<CoinManager>.Instance.addCoin(190);
+		Run("click HeartPlus\nclick BuyButton");
+		Singleton<HeartManager>.Instance.addHeart(1);
+		Run("click OKButton");
+		Assert.Equal(5, Singleton<HeartManager>.Instance.currentHeart());
+		Assert.Equal(200, Singleton<CoinManager>.Instance.currentCoin());
+		Assert.Contains(NativeDialogs.Shown, d => d.Message.Contains("ハート数が最大"));
 	}
 
 	// ---- Job 17: missions ----
@@ -564,8 +587,9 @@ public class StageObjectTests : Play
 	[Fact]
 	public void TheTitleBallsFallTurnOverAndDive()
 	{
-		Run("event STAGESELECT_SCENE/OPTION_BUTTON\nclick TitleBackButton\nwait 0.3");
-		Assert.StartsWith("scenes: TitleManager\n", Run("screen"));
+		GameStart.Quit();
+		GameStart.Boot();
+		Assert.StartsWith("scenes: TitleManager\n", Run("wait 0.3\nscreen").TrimStart());
 		Title_PrecipitateBall[] balls = Object.FindObjectsOfType<Title_PrecipitateBall>();
 		Assert.Equal(3, balls.Length);
 		Assert.True(GameObject.Find("TitleBall0").transform.position.x > -2.5f);
