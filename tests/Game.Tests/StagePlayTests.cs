@@ -147,6 +147,8 @@ public class StagePlayTests : Play
 		Assert.True(shot.x > 0f && shot.y > 0f);
 		Assert.False(Ball().rigidbody2D.isKinematic);
 		Assert.Equal(4, Hearts());
+		Run("wait 0.5");
+		Assert.Equal(Ball().transform.position.x, Camera.main.transform.position.x, 2);
 		Run("wait 6");
 		Pull(150, -100);
 		Assert.True(shot.x < 0f && shot.y > 0f);
