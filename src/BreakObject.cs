@@ -62,8 +62,9 @@ public abstract class BreakObject : MonoBehaviour
 
 	//	ダメージを食らう
 	public virtual void addDamage( float damage ){
-		// Zero or negative results, such as impacts softer than defence, are ignored.
-		if( damage <= 0 ){
+		// Zero or negative results, such as impacts softer than defence, are ignored, and so is any
+		// hit on an object already broken.
+		if( damage <= 0 || hp < 0 ){
 			return;		//	ダメージなしなので何もしない
 		}
 

@@ -241,6 +241,19 @@ public class StageObjectTests : Play
 		Assert.True(GameObject.FindGameObjectsWithTag("Hole").Single().transform.position.x < 0f, "the hole opens where the last enemy broke");
 	}
 
+	[Fact]
+	public void AFlyingEnemyHitOnItsBodyAndBalloonInOneStepCountsOnce()
+	{
+		PlayStage(5);
+		GameObject fly = Find<EnemyFly>().gameObject;
+		Rigidbody2D ball = Launch(0f, 0f, 9f, 0f);
+		ball.transform.position = fly.transform.position + new Vector3(-0.4f, 0.35f, 0f);
+		Run("wait 0.3");
+		Assert.True(fly == null);
+		Assert.Equal("1/3", Count("Enemy"));
+		Assert.InRange(Score(), 3500, 3600);
+	}
+
 	// ---- Job 14: stars, lemons and rainbow gates ----
 
 	[Fact]
