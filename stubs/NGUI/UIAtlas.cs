@@ -9,7 +9,6 @@ public class UISpriteData
 	public int width;
 	public int height;
 
-	public UISpriteData() { }
 	public UISpriteData(string name, int width, int height) { this.name = name; this.width = width; this.height = height; }
 }
 

@@ -9,20 +9,15 @@ public class UIWidget : MonoBehaviour
 	public class AnchorPoint
 	{
 		public Transform target;
-		public float relative;
 		public int absolute;
-
-		public AnchorPoint() { }
-		public AnchorPoint(float relative) { this.relative = relative; }
 	}
 
-	public AnchorPoint leftAnchor = new AnchorPoint(0f);
-	public AnchorPoint rightAnchor = new AnchorPoint(1f);
-	public AnchorPoint bottomAnchor = new AnchorPoint(0f);
-	public AnchorPoint topAnchor = new AnchorPoint(1f);
+	public AnchorPoint leftAnchor = new AnchorPoint();
+	public AnchorPoint rightAnchor = new AnchorPoint();
+	public AnchorPoint bottomAnchor = new AnchorPoint();
+	public AnchorPoint topAnchor = new AnchorPoint();
 
 	public int depth;
-	public int width = 100;
 	public int height = 100;
 	public Color color = Color.white;
 
@@ -36,10 +31,10 @@ public class UIWidget : MonoBehaviour
 	public void SetAnchor(GameObject go, int left, int bottom, int right, int top)
 	{
 		Transform t = go != null ? go.transform : null;
-		leftAnchor = new AnchorPoint(0f) { target = t, absolute = left };
-		bottomAnchor = new AnchorPoint(0f) { target = t, absolute = bottom };
-		rightAnchor = new AnchorPoint(1f) { target = t, absolute = right };
-		topAnchor = new AnchorPoint(1f) { target = t, absolute = top };
+		leftAnchor = new AnchorPoint { target = t, absolute = left };
+		bottomAnchor = new AnchorPoint { target = t, absolute = bottom };
+		rightAnchor = new AnchorPoint { target = t, absolute = right };
+		topAnchor = new AnchorPoint { target = t, absolute = top };
 	}
 }
 

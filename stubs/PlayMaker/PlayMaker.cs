@@ -1,8 +1,7 @@
 // Stand-in for PlayMaker (namespace HutongGames.PlayMaker, and PlayMakerFSM): the action base class,
-// the action attributes, and an FSM's named variables. The scenes' state machines are scene assets
-// and are not modelled, so no FSM runs actions here.
+// the action attributes, and an FSM's variables. The scenes' state machines are scene assets and are
+// not modelled, so no FSM runs actions or defines variables here.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace HutongGames.PlayMaker
@@ -10,15 +9,13 @@ namespace HutongGames.PlayMaker
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ActionCategoryAttribute : Attribute
 	{
-		public string Category { get; private set; }
-		public ActionCategoryAttribute(string category) { Category = category; }
+		public ActionCategoryAttribute(string category) { }
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
 	public sealed class TooltipAttribute : Attribute
 	{
-		public string Text { get; private set; }
-		public TooltipAttribute(string text) { Text = text; }
+		public TooltipAttribute(string text) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -27,48 +24,27 @@ namespace HutongGames.PlayMaker
 	// One step of a state: OnEnter when the state is entered, Finish when the action is done.
 	public abstract class FsmStateAction
 	{
-		public bool Finished { get; private set; }
-
 		public virtual void Reset() { }
 		public virtual void OnEnter() { }
-		public virtual void OnUpdate() { }
-		public virtual void OnExit() { }
-
-		public void Finish() { Finished = true; }
+		// No FSM runs here, so nothing waits for the action to finish.
+		public void Finish() { }
 	}
 
-	public abstract class NamedVariable
-	{
-		public string Name { get; private set; }
-		protected NamedVariable(string name) { Name = name; }
-	}
+	public class FsmString { public string Value = ""; }
+	public class FsmInt { public int Value; }
+	public class FsmBool { public bool Value; }
+	public class FsmFloat { public float Value; }
+	public class FsmGameObject { public GameObject Value; }
 
-	public class FsmString : NamedVariable { public string Value = ""; public FsmString(string name) : base(name) { } }
-	public class FsmInt : NamedVariable { public int Value; public FsmInt(string name) : base(name) { } }
-	public class FsmBool : NamedVariable { public bool Value; public FsmBool(string name) : base(name) { } }
-	public class FsmFloat : NamedVariable { public float Value; public FsmFloat(string name) : base(name) { } }
-	public class FsmGameObject : NamedVariable { public GameObject Value; public FsmGameObject(string name) : base(name) { } }
-
-	// An FSM's variables. Get* answers the variable of that name and type, or null when the FSM
-	// does not define it; the scene's FSM defines its variables with Add.
+	// An FSM's variables. The scenes' FSMs are not modelled and define none, so each Get* answers
+	// null, as for a variable the FSM does not define.
 	public class FsmVariables
 	{
-		readonly List<NamedVariable> variables = new List<NamedVariable>();
-
-		public void Add(NamedVariable v) { variables.Add(v); }
-
-		T Get<T>(string name) where T : NamedVariable
-		{
-			foreach (NamedVariable v in variables)
-				if (v.Name == name && v is T) return (T)v;
-			return null;
-		}
-
-		public FsmString GetFsmString(string name) { return Get<FsmString>(name); }
-		public FsmInt GetFsmInt(string name) { return Get<FsmInt>(name); }
-		public FsmBool GetFsmBool(string name) { return Get<FsmBool>(name); }
-		public FsmFloat GetFsmFloat(string name) { return Get<FsmFloat>(name); }
-		public FsmGameObject GetFsmGameObject(string name) { return Get<FsmGameObject>(name); }
+		public FsmString GetFsmString(string name) { return null; }
+		public FsmInt GetFsmInt(string name) { return null; }
+		public FsmBool GetFsmBool(string name) { return null; }
+		public FsmFloat GetFsmFloat(string name) { return null; }
+		public FsmGameObject GetFsmGameObject(string name) { return null; }
 	}
 }
 

@@ -14,11 +14,10 @@ namespace jp.co.tricomb.trank
 		public string title;
 		public TRScoreOrder order;
 		public string unit;
-		public int decimalDigits;
 
 		public static TRBoardUnity getNumberBoard(string boardId, string title, TRScoreOrder order, string unit, int decimalDigits)
 		{
-			return new TRBoardUnity { boardId = boardId, title = title, order = order, unit = unit, decimalDigits = decimalDigits };
+			return new TRBoardUnity { boardId = boardId, title = title, order = order, unit = unit };
 		}
 	}
 

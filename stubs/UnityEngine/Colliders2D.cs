@@ -9,9 +9,8 @@ namespace UnityEngine
 	{
 		public bool isTrigger;
 		public PhysicsMaterial2D sharedMaterial;
-		// Unity 4 calls the local offset "center".
+		// The local offset (Unity 4's name).
 		public Vector2 center;
-		public Vector2 offset { get { return center; } set { center = value; } }
 
 		// The engine sends OnDisable when the collider is turned off, its object deactivated or destroyed:
 		// its contacts are forgotten silently, so they enter again once it is back.

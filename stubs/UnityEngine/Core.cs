@@ -13,12 +13,8 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; private set; }
-		public static float time { get { return (float)(inFixed ? fixedD : timeD); } }
-		public static float fixedTime { get { return (float)fixedD; } }
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : (float)(frameUnscaled * timeScale); } }
 		public static float unscaledDeltaTime { get { return (float)frameUnscaled; } }
-		public static float unscaledTime { get { return (float)realD; } }
-		public static float realtimeSinceStartup { get { return (float)realD; } }
 
 		// A frame lasts 1 / Application.targetFrameRate (30 while unset), scaled by timeScale.
 		internal static void BeginFrame()
@@ -48,11 +44,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate { get; set; } = -1;
-		public static string loadedLevelName { get; internal set; } = "";
-		public static bool isLoadingLevel { get { return EngineHost.loads.Count > 0; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static string persistentDataPath
@@ -66,7 +58,6 @@ namespace UnityEngine
 
 		// Loads happen at the end of the frame; a non-additive one destroys all but DontDestroyOnLoad objects.
 		public static void LoadLevel(string name) { Queue(name, false, true); }
-		public static void LoadLevelAdditive(string name) { Queue(name, true, true); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Queue(name, false, false); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Queue(name, true, false); }
 
@@ -82,43 +73,30 @@ namespace UnityEngine
 			return op;
 		}
 
-		public static void Quit()
-		{
-			Debug.Log("Application.Quit");
-			EngineHost.QuitRequested = true;
-		}
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
+		public static void Quit() { Debug.Log("Application.Quit"); }
 
 		internal static void ResetState()
 		{
 			targetFrameRate = -1;
-			loadedLevelName = "";
 		}
 	}
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal string sceneName;
 		internal bool additive, sync;
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
 	public static class Debug
 	{
 		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
 		public static void Break() { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 	}
 }

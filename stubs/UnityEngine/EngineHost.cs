@@ -12,8 +12,6 @@ namespace UnityEngine
 		public static event Action OnReset;
 		/// <summary>Raised each frame after input is read, before Start/Update.</summary>
 		public static event Action BeforeUpdate;
-		/// <summary>Set by Application.Quit.</summary>
-		public static bool QuitRequested { get; internal set; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Behaviour> live = new List<Behaviour>();
@@ -27,7 +25,7 @@ namespace UnityEngine
 		static readonly List<GameObject> pendingObjects = new List<GameObject>();
 		internal static int suspend, buildingPrefab;
 
-		internal class InvokeEntry { public MonoBehaviour owner; public string method; public double due; public float rate; }
+		internal class InvokeEntry { public MonoBehaviour owner; public string method; public double due; }
 
 		// ---- registration ----
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
@@ -51,12 +49,12 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
 			objects.Clear(); live.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); loads.Clear();
 			scenes.Clear(); prefabBuilders.Clear(); prefabs.Clear(); pendingObjects.Clear();
-			suspend = 0; buildingPrefab = 0; QuitRequested = false;
+			suspend = 0; buildingPrefab = 0;
 			Time.ResetClock();
 			Input.ResetState();
 			Application.ResetState();
 			Resources.ResetCache();
-			Random.seed = 0;
+			Random.Reset();
 			PlayerPrefs.Load();
 			OnReset?.Invoke();
 		}
@@ -84,16 +82,14 @@ namespace UnityEngine
 				Time.BeginFixed();
 				foreach (Behaviour b in live.ToArray()) if (b.live && b.started) Send(b, "FixedUpdate", null, false);
 				Physics2D.StepWorld(Time.fixedDeltaTime);
-				RunCoroutines(1);
 				Time.EndFixed();
 			}
 			RunStarts();
 			foreach (Behaviour b in live.ToArray()) if (b.live && b.started) Send(b, "Update", null, false);
 			RunInvokes();
-			RunCoroutines(0);
+			RunCoroutines();
 			foreach (Behaviour b in live.ToArray()) if (b.live && b.started) Send(b, "LateUpdate", null, false);
 			foreach (Behaviour b in live.ToArray()) if (b.live && b.started) Send(b, "OnGUI", null, false);
-			RunCoroutines(2);
 			RunDestroys();
 			RunLoads();
 		}
@@ -108,10 +104,10 @@ namespace UnityEngine
 			}
 		}
 
-		static void RunCoroutines(int phase)
+		static void RunCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToArray())
-				if (!c.done && c.Ready(phase)) c.Resume();
+				if (!c.done && c.Ready()) c.Resume();
 		}
 
 		static void RunInvokes()
@@ -119,8 +115,8 @@ namespace UnityEngine
 			foreach (InvokeEntry i in invokes.ToArray())
 			{
 				if (i.due > Time.timeD + 1e-9 || !invokes.Contains(i)) continue;
-				if (i.owner == null) { invokes.Remove(i); continue; }
-				if (i.rate > 0f) i.due += i.rate; else invokes.Remove(i);
+				invokes.Remove(i);
+				if (i.owner == null) continue;
 				if (!Send(i.owner, i.method, null, false))
 					Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
 			}
@@ -166,7 +162,6 @@ namespace UnityEngine
 			{
 				foreach (GameObject go in objects.ToArray())
 					if (!go.destroyed && !go.dontDestroy && !go.asset && go.transform.parent == null) DestroyNow(go);
-				Application.loadedLevelName = name;
 			}
 			suspend++;
 			try { scenes[name](); }

@@ -8,11 +8,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
 		public Vector2 deltaPosition { get; internal set; }
-		public float deltaTime { get; internal set; }
-		public int tapCount { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
@@ -20,22 +17,18 @@ namespace UnityEngine
 	{
 		static readonly Queue<KeyValuePair<Vector2, bool>> mouseQueue = new Queue<KeyValuePair<Vector2, bool>>();
 		static readonly HashSet<KeyCode> keyQueue = new HashSet<KeyCode>();
-		static HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+		static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static Vector2 mousePos, prevPos;
 		static bool down, wasDown;
 		static Touch[] touchList = new Touch[0];
 
-		public static bool multiTouchEnabled { get; set; } = true;
 		public static Vector3 mousePosition { get { return mousePos; } }
 		public static bool GetMouseButton(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down && !wasDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !down && wasDown; }
 		public static int touchCount { get { return touchList.Length; } }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
-		public static Touch GetTouch(int index) { return touchList[index]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
 		internal static void QueueMouse(Vector2 pos, bool isDown) { mouseQueue.Enqueue(new KeyValuePair<Vector2, bool>(pos, isDown)); }
 		internal static void QueueKey(KeyCode key) { keyQueue.Add(key); }
@@ -43,7 +36,6 @@ namespace UnityEngine
 		// Each frame takes one queued mouse state; the touch phase comes from the change since the last frame.
 		internal static void BeginFrame()
 		{
-			keysUp = keysDown;
 			keysDown = new HashSet<KeyCode>(keyQueue);
 			keyQueue.Clear();
 			wasDown = down;
@@ -56,12 +48,12 @@ namespace UnityEngine
 			}
 			if (!down && !wasDown) { touchList = new Touch[0]; return; }
 			TouchPhase phase = !wasDown ? TouchPhase.Began : !down ? TouchPhase.Ended : mousePos != prevPos ? TouchPhase.Moved : TouchPhase.Stationary;
-			touchList = new[] { new Touch { fingerId = 0, position = mousePos, deltaPosition = wasDown ? mousePos - prevPos : Vector2.zero, deltaTime = Time.unscaledDeltaTime, tapCount = 1, phase = phase } };
+			touchList = new[] { new Touch { position = mousePos, deltaPosition = wasDown ? mousePos - prevPos : Vector2.zero, phase = phase } };
 		}
 
 		internal static void ResetState()
 		{
-			mouseQueue.Clear(); keyQueue.Clear(); keysDown.Clear(); keysUp.Clear();
+			mouseQueue.Clear(); keyQueue.Clear(); keysDown.Clear();
 			mousePos = prevPos = Vector2.zero;
 			down = wasDown = false;
 			touchList = new Touch[0];
@@ -72,7 +64,6 @@ namespace UnityEngine
 	{
 		public int width { get; set; }
 		public int height { get; set; }
-		public int refreshRate { get; set; }
 	}
 
 	public static class Screen
@@ -80,7 +71,6 @@ namespace UnityEngine
 		public static int width { get { return 1136; } }
 		public static int height { get { return 640; } }
 		public static float dpi { get { return 326f; } }
-		public static Resolution currentResolution { get { return new Resolution { width = 1136, height = 640, refreshRate = 60 }; } }
-		public static int sleepTimeout { get; set; }
+		public static Resolution currentResolution { get { return new Resolution { width = 1136, height = 640 }; } }
 	}
 }

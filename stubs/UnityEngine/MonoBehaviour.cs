@@ -15,18 +15,12 @@ namespace UnityEngine
 			get { return isEnabled; }
 			set { if (isEnabled == value) return; isEnabled = value; if (go != null) EngineHost.Refresh(this); }
 		}
-		public bool isActiveAndEnabled { get { return live; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout { get; set; } = true;
-
-		public static void print(object message) { Debug.Log(message); }
-
 		// ---- coroutines ----
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			var routine = EngineHost.Call(this, methodName, value, value != null) as IEnumerator;
@@ -41,14 +35,12 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = this, routine = routine, method = methodName };
+			var co = new Coroutine { owner = this, method = methodName };
 			co.stack.Push(routine);
 			EngineHost.coroutines.Add(co);
 			co.Advance();
 			return co;
 		}
-		public void StopCoroutine(IEnumerator routine) { Stop(c => ReferenceEquals(c.routine, routine)); }
-		public void StopCoroutine(Coroutine routine) { Stop(c => ReferenceEquals(c, routine)); }
 		public void StopCoroutine(string methodName) { Stop(c => c.method == methodName); }
 		public void StopAllCoroutines() { Stop(c => true); }
 		void Stop(Predicate<Coroutine> match)
@@ -58,32 +50,22 @@ namespace UnityEngine
 		}
 
 		// ---- Invoke ----
-		public void Invoke(string methodName, float time) { AddInvoke(methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { AddInvoke(methodName, time, repeatRate); }
-		void AddInvoke(string methodName, float time, float rate)
+		public void Invoke(string methodName, float time)
 		{
-			EngineHost.invokes.Add(new EngineHost.InvokeEntry { owner = this, method = methodName, due = Time.timeD + time, rate = rate });
+			EngineHost.invokes.Add(new EngineHost.InvokeEntry { owner = this, method = methodName, due = Time.timeD + time });
 		}
-		public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
-		public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-		public bool IsInvoking() { return EngineHost.invokes.Exists(i => ReferenceEquals(i.owner, this)); }
-		public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	// A running coroutine: a stack of enumerators (nested IEnumerators run inside it) and what it waits for.
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
 		internal string method;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
@@ -136,12 +118,10 @@ namespace UnityEngine
 			Advance();
 		}
 
-		// Whether the wait is over in this phase of the frame: 0 after Update, 1 after a fixed step, 2 at the end of the frame.
-		internal bool Ready(int phase)
+		// Whether the wait is over, checked after Update.
+		internal bool Ready()
 		{
-			if (wait is WaitForEndOfFrame) return phase == 2;
-			if (wait is WaitForFixedUpdate) return phase == 1;
-			if (phase != 0 || Time.frameCount <= waitFrame) return false;
+			if (Time.frameCount <= waitFrame) return false;
 			if (wait is WaitForSeconds) return Time.timeD >= resumeAt - 1e-9;
 			if (wait is AsyncOperation op) return op.isDone;
 			if (wait is Coroutine c) return c.done;

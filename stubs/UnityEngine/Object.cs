@@ -39,7 +39,6 @@ namespace UnityEngine
 
 		// ---- Instantiate: a deep copy, following Unity's serialization rules ----
 		public static Object Instantiate(Object original) { return Clone(original, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, true, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, false, Vector3.zero, Quaternion.identity); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, true, position, rotation); }
 
@@ -161,8 +160,6 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			EngineHost.destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.timeD + Math.Max(0f, t)));
 		}
-		public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { EngineHost.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -2,12 +2,8 @@
 // a GUI-camera ray check. There is no 3D physics world here, so a ray hits nothing.
 namespace UnityEngine
 {
-	public struct Ray
-	{
-		public Vector3 origin;
-		public Vector3 direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-	}
+	// Carries nothing: with no 3D world, no ray hits anything.
+	public struct Ray { }
 
 	public class Physics
 	{

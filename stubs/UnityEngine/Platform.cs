@@ -46,16 +46,13 @@ namespace UnityEngine
 	}
 
 	// The Java bridge: each call is logged; a Java object result is a new stand-in object, any other result the default.
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		protected readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; Debug.Log("AndroidJavaObject new " + className + Args(args)); }
 		public void Call(string methodName, params object[] args) { Debug.Log("AndroidJavaObject " + className + "." + methodName + Args(args)); }
-		public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return Result<T>(className + "." + methodName); }
 		public void CallStatic(string methodName, params object[] args) { Debug.Log("AndroidJavaClass " + className + "." + methodName + Args(args)); }
-		public T CallStatic<T>(string methodName, params object[] args) { CallStatic(methodName, args); return Result<T>(className + "." + methodName); }
 		public T GetStatic<T>(string fieldName) { Debug.Log("AndroidJavaClass " + className + "." + fieldName); return Result<T>(className + "." + fieldName); }
-		public void Dispose() { }
 
 		static T Result<T>(string origin) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(origin) : default(T); }
 		static string Args(object[] args) { return "(" + string.Join(", ", Array.ConvertAll(args ?? new object[0], a => Convert.ToString(a))) + ")"; }

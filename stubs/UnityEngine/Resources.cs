@@ -57,16 +57,13 @@ namespace UnityEngine
 		}
 
 		public static void UnloadAsset(Object assetToUnload) { }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
 		internal static void ResetCache() { cache.Clear(); }
 	}
 
 	public class TextAsset : Object
 	{
 		readonly byte[] data;
-		public TextAsset() : this(new byte[0]) { }
 		internal TextAsset(byte[] data) { this.data = data; }
-		public byte[] bytes { get { return data; } }
 		public string text { get { return new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd(); } }
 		public override string ToString() { return text; }
 	}
@@ -89,7 +86,6 @@ namespace UnityEngine
 				if (p.Length != 3) continue;
 				string key = Uri.UnescapeDataString(p[1]), value = Uri.UnescapeDataString(p[2]);
 				if (p[0] == "i") store[key] = int.Parse(value, CultureInfo.InvariantCulture);
-				else if (p[0] == "f") store[key] = float.Parse(value, CultureInfo.InvariantCulture);
 				else store[key] = value;
 			}
 		}
@@ -100,21 +96,17 @@ namespace UnityEngine
 			var sb = new StringBuilder();
 			foreach (var kv in Store)
 			{
-				string kind = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string value = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+				string kind = kv.Value is int ? "i" : "s";
+				string value = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
 				sb.Append(kind).Append('\t').Append(Uri.EscapeDataString(kv.Key)).Append('\t').Append(Uri.EscapeDataString(value)).Append('\n');
 			}
 			File.WriteAllText(FilePath, sb.ToString());
 		}
 
 		public static void SetInt(string key, int value) { Store[key] = value; }
-		public static void SetFloat(string key, float value) { Store[key] = value; }
 		public static void SetString(string key, string value) { Store[key] = value ?? ""; }
 		public static int GetInt(string key, int defaultValue = 0) { return Store.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Store.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return Store.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return Store.ContainsKey(key); }
-		public static void DeleteKey(string key) { Store.Remove(key); }
-		public static void DeleteAll() { Store.Clear(); }
 	}
 }

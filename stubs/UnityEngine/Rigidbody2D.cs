@@ -4,8 +4,6 @@ using System;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force = 0, Impulse = 1 }
-
 	public sealed class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
@@ -23,12 +21,7 @@ namespace UnityEngine
 		public float angularDrag = 0.05f;
 		Vector2 force;
 
-		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-		public void AddForce(Vector2 force, ForceMode2D mode)
-		{
-			if (mode == ForceMode2D.Impulse) { if (!isKinematic) velocity += force / Mass; }
-			else this.force += force;
-		}
+		public void AddForce(Vector2 force) { this.force += force; }
 
 		internal float Mass { get { return Math.Max(mass, 1e-4f); } }
 		internal bool Dynamic { get { return !isKinematic; } }
@@ -81,7 +74,7 @@ namespace UnityEngine
 		public float bounciness;
 		public float friction = 0.4f;
 
-		public PhysicsMaterial2D() { }
+		PhysicsMaterial2D() { }
 		public PhysicsMaterial2D(string name) { this.name = name; }
 	}
 
