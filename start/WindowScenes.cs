@@ -91,6 +91,17 @@ public static class WindowScenes
 		}
 	}
 
+	// The item shop FSM's part for one pack's buy button: the confirm window asks to buy the pack.
+	public class ItemPackButton : MonoBehaviour
+	{
+		public PURCHASE_ITEM_PACK pack;
+
+		void buy()
+		{
+			State.dispBuyItemConfirmWindow(pack);
+		}
+	}
+
 	static GameStateManager State { get { return Singleton<GameStateManager>.Instance; } }
 
 	static GameObject Root(string name, string tag, params Type[] components)
@@ -219,8 +230,9 @@ public static class WindowScenes
 		On(fsm, "CoinShopButton", 1403, f => State.dispCoinShopWindow());
 		foreach (PURCHASE_ITEM_PACK pack in Enum.GetValues(typeof(PURCHASE_ITEM_PACK))) {
 			if (pack >= PURCHASE_ITEM_PACK.ATOMICBOMB_ITEM_1) {
-				GameObject buy = Build.Path(fsm.gameObject, "GUI/Packs/" + pack, typeof(BoxCollider), typeof(Animator), typeof(NGUIButtonCallMeth));
-				buy.GetComponent<NGUIButtonCallMeth>().clickEvents.Add(new EventDelegate(() => State.dispBuyItemConfirmWindow(pack)));
+				GameObject buy = Build.Path(fsm.gameObject, "GUI/Packs/" + pack, typeof(BoxCollider), typeof(Animator), typeof(NGUIButtonCallMeth), typeof(ItemPackButton));
+				buy.GetComponent<ItemPackButton>().pack = pack;
+				buy.GetComponent<NGUIButtonCallMeth>().clickEvents.Add(new EventDelegate(buy.GetComponent<ItemPackButton>(), "buy"));
 			}
 		}
 	}
