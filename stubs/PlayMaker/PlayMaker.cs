@@ -1,6 +1,6 @@
 // Stand-in for PlayMaker (namespace HutongGames.PlayMaker, and PlayMakerFSM): the action base class,
 // the action attributes, and an FSM's variables. The scenes' state machines are scene assets and are
-// not modelled, so no FSM runs actions or defines variables here.
+// not modelled: no FSM defines variables here, and only the start's WindowFsm enters an action.
 using System;
 using UnityEngine;
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // Job 25 and 29: music switch and fade, the per-frame sound limit, the on/off switches, the
-// PlayMaker actions, a button's sounds and event, and sounds that end.
+// PlayMaker actions, and a button's sounds and event.
 public class AudioTests : Play
 {
 	static MyAudioSource[] Playing(string clip)
@@ -65,13 +65,5 @@ public class AudioTests : Play
 		Assert.NotEmpty(Playing("BUTTON_PUSHDOWN"));
 		Assert.NotEmpty(Playing("BUTTON_PUSHUP"));
 		Assert.StartsWith("scenes: StageSelectManager\n", Run("screen"));
-	}
-
-	[Fact]
-	public void SoundsEndSoAButtonStillSoundsAfterAClearsSounds()
-	{
-		EnterStage(1);
-		Run("drag " + BallOnScreen() + " 268 185\nwait 8\nclick NextButton");
-		Assert.NotEmpty(Playing("BUTTON_PUSHDOWN"));
 	}
 }

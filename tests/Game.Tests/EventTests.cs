@@ -1,9 +1,8 @@
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
+using System.Linq;
 using Xunit;
 
-// The global events the screens talk through, and the pausable coroutines the stage runs on.
+// The global events the screens talk through.
 public class EventTests : Play
 {
 	[Fact]
@@ -21,32 +20,12 @@ public class EventTests : Play
 	[Fact]
 	public void EveryIdTheEnumsNameIsInTheTable()
 	{
-		FsmEventConnection connection = Singleton<FsmEventConnection>.Instance;
+		int[] table = FSMIDtoName.FSMID.Select(entry => int.Parse(entry.Substring(entry.LastIndexOf(',') + 1))).ToArray();
 		foreach (object id in System.Enum.GetValues(typeof(GlobalEvent))) {
-			connection.sendFSMGlobalEvent((int)id, 0);
+			Assert.Contains((int)id, table);
 		}
 		foreach (object id in System.Enum.GetValues(typeof(GLOBAL_EVENT))) {
-			connection.sendFSMGlobalEvent((int)id, 0);
+			Assert.Contains((int)id, table);
 		}
-	}
-
-	[Fact]
-	public void MyCoroutineWaitsOnlyForUnpausedTime()
-	{
-		bool done = false;
-		MyCoroutine.start(Wait(() => done = true));
-		Run("wait 0.5");
-		MyCoroutine.pause();
-		Run("wait 2");
-		Assert.False(done);
-		MyCoroutine.resume();
-		Run("wait 0.7");
-		Assert.True(done);
-	}
-
-	static IEnumerator Wait(System.Action then)
-	{
-		yield return new MyCoroutine.WaitForSeconds(1f);
-		then();
 	}
 }

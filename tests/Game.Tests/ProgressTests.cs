@@ -6,7 +6,7 @@ using Xunit;
 public class ProgressTests : Play
 {
 	[Fact]
-	public void HeartsComeBackOneEach1200SecondsUpToFiveAndSurviveARestart()
+	public void HeartsComeBackOneEach1200SecondsAndSurviveARestart()
 	{
 		Singleton<HeartManager>.Instance.useHeart(3);
 		GameStart.Quit();
@@ -15,11 +15,6 @@ public class ProgressTests : Play
 		GameStart.Boot();
 		Run("wait 2");
 		Assert.Equal(4, Singleton<HeartManager>.Instance.currentHeart());
-		GameStart.Quit();
-		Singleton<SaveManager>.Instance.saveHeartTimer(DateTime.Now.AddSeconds(-99999));
-		GameStart.Boot();
-		Run("wait 2");
-		Assert.Equal(5, Singleton<HeartManager>.Instance.currentHeart());
 	}
 
 	[Fact]

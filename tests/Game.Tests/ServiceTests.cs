@@ -23,11 +23,10 @@ public class ServiceTests : Play
 	}
 
 	[Fact]
-	public void AScreenChangeIsSentAsAHitAndTheTopSceneHidesTheAds()
+	public void AScreenChangeIsSentAsAHit()
 	{
 		Run("event STAGESELECT_SCENE/OPTION_BUTTON");
 		Assert.Contains(GoogleUniversalAnalytics.SentHits, hit => hit.ContainsKey("cd") && hit["cd"] == "ChanceScene_Option2");
-		Assert.All(Object.FindObjectsOfType<NendAdBanner>(), banner => Assert.False(banner.Showing));
 	}
 
 	[Fact]

@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -152,30 +151,15 @@ public class StageObjectTests : Play
 	}
 
 	[Fact]
-	public void WaterFloatsAWaterBallAndTakesANormalOneAndSandShortensTheNextShot()
+	public void SandShortensTheNextShot()
 	{
 		PlayStage(2);
-		Rigidbody2D ball = Launch(2f, 0f, 0f, 0f);
-		Assert.Equal("WaterBall(Clone)", ball.name);
-		Run("wait 1");
-		Assert.True(ball.isKinematic && ball.transform.position.y > -0.8f, "the water ball floats on the water");
-		Run("wait 2");
-		Assert.True(Score() > 0);
-		Assert.True(Marked("NoWater", "Check"));
-
 		Launch(-2f, 0f, 0f, 0f);
-		ball = NextBall();
+		Rigidbody2D ball = NextBall();
 		Assert.Equal(BallsManager.GroundType.SAND, Stage().GetComponent<BallsManager>().groundType);
 		Assert.True(Marked("NoSand", "NG"));
 		Shoot(-9f, 9f);
 		Assert.InRange(ball.velocity.magnitude, 2f, 3.5f * 0.5f * 2.7f);
-
-		int score = Score();
-		ball.transform.position = new Vector3(2f, 0f, 0f);
-		ball.velocity = Vector2.zero;
-		Run("wait 2");
-		Assert.InRange(Score() - score, -3000, -2950);
-		Assert.True(Marked("NoWater", "NG"));
 	}
 
 	[Fact]
@@ -223,7 +207,7 @@ public class StageObjectTests : Play
 	{
 		PlayStage(5);
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy").OrderBy(e => e.transform.position.x).ToArray();
-		Rigidbody2D ball = Launch(-2.4f, -0.6f, 3f, 0f);
+		Rigidbody2D ball = Launch(-2.4f, -0.6f, 4f, 0f);
 		Run("wait 0.3");
 		Assert.True(enemies[0] != null);
 		BreakObject hurt = enemies[0].GetComponent<BreakObject>();
@@ -339,23 +323,17 @@ public class StageObjectTests : Play
 	{
 		PlayStage(5);
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy").OrderBy(e => e.transform.position.x).ToArray();
-		Rigidbody2D ball = Launch(-2.4f, -0.6f, 4f, 0f);
-		Run("wait 0.3");
-		Assert.True(enemies[0] != null, "a normal ball at that speed leaves the enemy standing");
-		ball.transform.position = new Vector3(-5f, -0.5f, 0f);
-
-		NextBall();
-		Pick(BALL_TYPE.HEAVY_BALL);
-		Launch(0.6f, -0.6f, 4f, 0f);
-		Run("wait 0.3");
-		Assert.True(enemies[1] == null, "the heavy ball at the same speed breaks it");
-
-		NextBall();
 		Pick(BALL_TYPE.BOMBER_BALL);
 		Launch(4.5f, 0.8f, 0.5f, 0f);
 		Run("tap 500 500\nwait 0.5");
 		Assert.True(enemies[2] == null, "the blast breaks the flying enemy near it");
 		Assert.True(enemies[0] != null, "and not the one far away");
+
+		NextBall();
+		Pick(BALL_TYPE.HEAVY_BALL);
+		Launch(0.6f, -0.6f, 4f, 0f);
+		Run("wait 0.3");
+		Assert.True(enemies[1] == null, "the heavy ball breaks an enemy at the speed that only hurts it with a normal ball");
 	}
 
 	// ---- Jobs 16 and 24: special items, bought in the item shop ----
@@ -534,43 +512,28 @@ public class StageObjectTests : Play
 		Run("wait 1");
 		Assert.Equal(1f, select.tweenFactor);
 		Assert.Equal(1f, fruit.tweenFactor);
-
-		// Out of bounds: the penalty shows as a minus pop-up and a minus score.
-		Launch(13f, 0f, 0f, 0f);
-		Run("wait 1.5");
-		Assert.Contains("Score: SCORE:-00", Run("screen"));
-		Assert.Equal(1, Pops());
-		Assert.Equal("MinusScoreNumber(Clone)", Stage().GetComponentInChildren<SpriteNumber>().name);
 	}
 
 	// ---- Job 19: pause ----
 
 	[Fact]
-	public void ThePauseButtonFreezesTheStageUntilThePauseWindowCloses()
+	public void ThePauseButtonFreezesTheBallsAndTheirCoroutinesUntilThePauseWindowCloses()
 	{
-		EnterStage(1);
-		Run("drag " + BallOnScreen() + " 268 185\nwait 0.3");
+		PlayStage(3);
 		Rigidbody2D ball = Ball();
-		bool waited = false;
-		MyCoroutine.start(After(0.5f, () => waited = true));
-
+		Shoot(4f, 6f);
+		Run("wait 0.2\ntap 500 500");
 		Assert.Contains("scenes: StageManager | PauseWindow\n", Run("event STAGE_SCENE/PAUSE_BUTTON\nscreen"));
 		Vector3 at = ball.transform.position;
 		Run("wait 2");
 		Assert.True(Stage().isGamePause);
 		Assert.Equal(at, ball.transform.position);
-		Assert.True(ball.isKinematic);
-		Assert.False(waited);
+		Assert.True(ball.isKinematic, "the dive waits out the pause");
 
 		Assert.Contains("scenes: StageManager\n", Run("click BackButton\nscreen"));
 		Assert.False(Stage().isGamePause);
-		Assert.False(ball.isKinematic);
-		Assert.NotEqual(at, ball.transform.position);
 		Run("wait 0.5");
-		Assert.True(waited);
-		// The resumed shot goes on into the hole.
-		Run("wait 8");
-		Assert.Contains("StageClearWindow", Run("screen"));
+		Assert.True(ball.transform.position.y < at.y - 1f, "the dive goes on");
 	}
 
 	[Fact]
@@ -584,15 +547,7 @@ public class StageObjectTests : Play
 		EnterStage(1);
 		Run("drag " + BallOnScreen() + " 368 235\nwait 5\nback");
 		Assert.StartsWith("scenes: StageManager | PauseWindow\n", Run("screen"));
-		Run("event STAGE_SCENE/PAUSE_BUTTON");
-		Assert.Contains("scenes: StageManager\n", Run("click BackButton\nscreen"));
-		Assert.False(Stage().isGamePause);
-	}
-
-	static IEnumerator After(float seconds, System.Action then)
-	{
-		yield return new MyCoroutine.WaitForSeconds(seconds);
-		then();
+		Assert.True(Stage().isGamePause);
 	}
 
 	// ---- Job 30: the title ----

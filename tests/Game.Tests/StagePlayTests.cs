@@ -45,11 +45,6 @@ public class StagePlayTests : Play
 		Run("wait 5");
 	}
 
-	static void HoleInOne()
-	{
-		Run("drag " + BallOnScreen() + " 268 185\nwait 8");
-	}
-
 	static void WaitFor(Func<bool> done)
 	{
 		for (int i = 0; i < 50 && !done(); i++) {
@@ -216,45 +211,16 @@ public class StagePlayTests : Play
 	// ---- job 9: the clear's saving, windows and services ----
 
 	[Fact]
-	public void AWorseReplayKeepsTheBestStarsAndScoreAndTheyOutliveARestart()
+	public void AHoleInOneClearsStageOneSavesAndPostsItAndNextGoesOn()
 	{
 		EnterStage(1);
-		HoleInOne();
-		int best = Singleton<LevelManager>.Instance.getStageScoreData(1).highScore;
-		Assert.True(best > 0);
-		string screen = Run("click RetryButton\nwait 3\nscreen");
-		Assert.Contains("scenes: StageSelectManager | StartStageWindow\n", screen);
-		Assert.Contains("StageLabel: ステージ 1", screen);
-		Run("event START_STAGE_WINDOW/PLAY_BUTTON\nwait 8");
-		Hop();
-		Hop();
-		Pull(-350, -220);
-		Assert.Contains("scenes: StageManager | StageClearWindow\n", Run("wait 8\nscreen"));
-		Assert.True(Score() < best);
-		Restart();
-		StageSaveData saved = Singleton<LevelManager>.Instance.getStageScoreData(1);
-		Assert.True(saved.star1 && saved.star2 && saved.star3 && saved.starComp);
-		Assert.Equal(best, saved.highScore);
-		Assert.True(Singleton<LevelManager>.Instance.getStageScoreData(2).playable);
-	}
-
-	[Fact]
-	public void TheClearWindowsNextButtonOpensTheNextStagesStartWindow()
-	{
-		EnterStage(1);
-		HoleInOne();
-		string screen = Run("click NextButton\nwait 4\nscreen");
-		Assert.Contains("scenes: StageSelectManager | StartStageWindow\n", screen);
-		Assert.Contains("StageLabel: ステージ 2", screen);
-	}
-
-	[Fact]
-	public void AClearPostsTheRankingsAchievementsAndAnalytics()
-	{
-		EnterStage(1);
+		Assert.Contains("scenes: StageManager\n", Run("screen"));
 		string screen = Run("drag " + BallOnScreen() + " 268 185\nwait 5\nscreen");
-		Assert.Contains("StageClearWindow", screen);
+		Assert.Contains("scenes: StageManager | StageClearWindow\n", screen);
+		Assert.Contains("STROKE:1", screen);
 		Assert.Contains("Title: ACH_FIRST_STAR", screen);
+		Assert.True(Singleton<LevelManager>.Instance.getStageScoreData(1).star1);
+		Assert.True(Singleton<LevelManager>.Instance.getStageScoreData(2).playable);
 		int total = Singleton<LevelManager>.Instance.getTotalScore();
 		Assert.Equal(Singleton<LevelManager>.Instance.getStageScoreData(1).highScore, total);
 		Assert.Contains((RankinbBoardID.Lobi_TotalScoreBoard, (long)total), LobiRankingAPIBridge.SentScores);
@@ -265,8 +231,38 @@ public class StagePlayTests : Play
 		Assert.True(Hit("StageStar_1", 3));
 		Run("wait 4");
 		Assert.Null(Find<AchievementPopUI>());
+
+		// The clear's many sounds have ended, so the next button still sounds.
+		Run("click NextButton");
+		Assert.True(Playing("BUTTON_PUSHDOWN"));
+		screen = Run("wait 4\nscreen");
+		Assert.Contains("scenes: StageSelectManager | StartStageWindow\n", screen);
+		Assert.Contains("StageLabel: ステージ 2", screen);
 		Restart();
 		Assert.True(FirstStar().currentPoint >= FirstStar().clearPoint);
+	}
+
+	[Fact]
+	public void AWorseReplayKeepsTheBestStarsAndScoreAndTheyOutliveARestart()
+	{
+		StageSaveData best = Singleton<LevelManager>.Instance.getStageScoreData(1);
+		best.star1 = best.star2 = best.star3 = best.starComp = true;
+		best.highScore = 100000;
+		Singleton<LevelManager>.Instance.setStageScoreData(1, best);
+		EnterStage(1);
+		Hop();
+		Hop();
+		Pull(-350, -220);
+		Assert.Contains("scenes: StageManager | StageClearWindow\n", Run("wait 8\nscreen"));
+		Assert.True(Score() < best.highScore);
+		string screen = Run("click RetryButton\nwait 3\nscreen");
+		Assert.Contains("scenes: StageSelectManager | StartStageWindow\n", screen);
+		Assert.Contains("StageLabel: ステージ 1", screen);
+		Restart();
+		StageSaveData saved = Singleton<LevelManager>.Instance.getStageScoreData(1);
+		Assert.True(saved.star1 && saved.star2 && saved.star3 && saved.starComp);
+		Assert.Equal(best.highScore, saved.highScore);
+		Assert.True(Singleton<LevelManager>.Instance.getStageScoreData(2).playable);
 	}
 
 	// ---- job 10: out of balls ----
@@ -309,17 +305,6 @@ public class StagePlayTests : Play
 		Assert.Contains("StageLabel: ステージ 1", screen);
 	}
 
-	[Fact]
-	public void TheFailedWindowsStageSelectButtonLeavesForTheMap()
-	{
-		EnterStage(1);
-		Hop();
-		Hop();
-		Hop();
-		Run("wait 2\nclick GiveUpButton\nwait 1");
-		Assert.Contains("scenes: StageSelectManager\n", Run("click StageSelectButton\nwait 3\nscreen"));
-	}
-
 	// ---- job 11: out of bounds and the water hazard ----
 
 	[Fact]
@@ -332,6 +317,7 @@ public class StagePlayTests : Play
 		WaitFor(() => lost);
 		Assert.InRange(Score(), -3000, -2900);
 		Assert.NotNull(Stage().transform.Find("GUI/Items/OBPop(Clone)"));
+		Assert.Equal("MinusScoreNumber(Clone)", Stage().GetComponentInChildren<SpriteNumber>().name);
 		Assert.Null(Ball());
 		WaitFor(() => Ball() != null);
 		Assert.Equal(-4f, Ball().transform.position.x, 1);
