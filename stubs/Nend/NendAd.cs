@@ -1,6 +1,5 @@
 // Stands in for the nend ad SDK's Unity views (NendAd, NendAdIcon, NendAdBanner). No network and no
-// drawing: Show and Hide log the view with the account, layout and size values the game set, and
-// Showing tells whether the view is up.
+// drawing: Show and Hide log the view with the account, layout and size values the game set.
 using System;
 using UnityEngine;
 
@@ -41,8 +40,6 @@ public abstract class NendAd : MonoBehaviour
 	public Margin margin;
 	public bool automaticDisplay = true;
 
-	public bool Showing { get; private set; }
-
 	// With automatic display the SDK shows the view as soon as it has loaded.
 	void Start()
 	{
@@ -52,13 +49,11 @@ public abstract class NendAd : MonoBehaviour
 
 	public void Show()
 	{
-		Showing = true;
 		Debug.Log("[nend] show " + GetType().Name + " (" + describe() + ")");
 	}
 
 	public void Hide()
 	{
-		Showing = false;
 		Debug.Log("[nend] hide " + GetType().Name);
 	}
 
