@@ -216,9 +216,7 @@ public class AndroidRankingArchievement : IRankingAchievement
 		// Check if ranking can be opened or not 
 		if (gpg.isLogined)
 		{
-			// An empty ID is passed here, while after a fresh login the total-score board is
-			// opened directly.
-			gpg.viewScoreBoard(string.Empty);
+			gpg.viewScoreBoard(LEAD_SCORERANKING);
 		}
 		else
 		{

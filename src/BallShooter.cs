@@ -83,7 +83,7 @@ public class BallShooter : MonoBehaviour
 		Destroy(touchEreaDisp);
 
 		//矢印を生成
-		GameObject obj = Instantiate(arrowPrefab, transform.localPosition, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(arrowPrefab, transform.position, Quaternion.identity) as GameObject;
 		arrow = obj.GetComponent<Arrow>();
 		// Starts hidden with zero direction until Update supplies a real drag vector.
 		arrow.directionOfArrow(Vector2.zero, false);
@@ -162,9 +162,8 @@ public class BallShooter : MonoBehaviour
 
 		//タッチ位置
 		Vector2 mouseWorld = Camera.main.ScreenToWorldPoint( p );
-		// Uses localPosition here but world position in Update, so both agree only while the
-		// ball's parent sits at the origin.
-		Vector2 vec = new Vector2( mouseWorld.x - transform.localPosition.x, mouseWorld.y - transform.localPosition.y );
+		// World position, as in Update, so the shot matches the arrow wherever the ball's parent sits.
+		Vector2 vec = new Vector2( mouseWorld.x - transform.position.x, mouseWorld.y - transform.position.y );
 		float maxLen = maxLength;
 		if(ballManager.groundType == BallsManager.GroundType.SAND)
 		{

@@ -215,8 +215,8 @@ public class BomberBall : MonoBehaviour {
 
 			float angle = MathMy.AngleVecToVecRad (transform.position, obj.transform.position);
 			// Falls off linearly to zero at the radius, e.g. at 1.5 of 3 units the push is 800 *
-			// 0.5 = 400.
-			float forcePower = bomberFocePower * (1-  distance / bomberRadius);
+			// 0.5 = 400; an object whose centre lies past the radius gets none.
+			float forcePower = bomberFocePower * Mathf.Max(0f, 1-  distance / bomberRadius);
 			Vector2 addFoce = new Vector2 (Mathf.Cos (angle) * forcePower, Mathf.Sin (angle) * forcePower);
 			
 			//力を加える
@@ -224,7 +224,7 @@ public class BomberBall : MonoBehaviour {
 			rigidBody.AddForce (addFoce);
 			
 			//ダメージ量
-			float attackPower = bomberAttackPower * (1- distance / bomberRadius);
+			float attackPower = bomberAttackPower * Mathf.Max(0f, 1- distance / bomberRadius);
 		
 			BreakObject breakObject = obj.GetComponent (typeof(BreakObject)) as BreakObject;
 			breakObject.addDamage (attackPower);

@@ -61,8 +61,8 @@ public class CreateDamageNumberDisp : MonoBehaviour {
 
 		//  位置移動を作る
 		TweenPosition tweenPos = obj.GetComponent<TweenPosition>() ;
-		tweenPos.from = obj.transform.position ;
-		tweenPos.to = obj.transform.position + new Vector3( 0, _animationY ) ;
+		tweenPos.from = obj.transform.localPosition ;
+		tweenPos.to = obj.transform.localPosition + new Vector3( 0, _animationY ) ;
 		tweenPos.duration = _animationTime ;
 		tweenPos.enabled = true ;
 		tweenPos.ResetToBeginning() ;

@@ -432,6 +432,12 @@ public class GameStateManager : Singleton<GameStateManager> {
 
 	public bool gotoStageScene(){
   		
+			// ロードが出来てなければ何もしない。
+			if(loadedSceneName != "StageScene" || asyncOp == null || !(asyncOp.progress >= 0.9f)){
+				Debug.Log("GameStageManager : gotoStageScene Failed");
+				return false;
+			}
+
 			// StageClearWindowのLoadのみ行っておく
 			Application.LoadLevelAdditiveAsync("StageClearWindow");
 			StartCoroutine(activateLoadedScene("StageManager"));
@@ -626,6 +632,9 @@ public class GameStateManager : Singleton<GameStateManager> {
 	}
 	
 	private void stageClearLoadingEnd(GameObject obj, int arg){
+		if(!obj){
+			return;
+		}
 
 		obj.GetComponent<StageClearWindowManager>().dispStageClearWindow();
 
@@ -822,11 +831,10 @@ public class GameStateManager : Singleton<GameStateManager> {
 		StartCoroutine(asyncLoadingWindow("ErrorWindow", "ErrorWindowManager", errorWindowLoadingEnd));	
 	}
 	
-	/// <summary>
-	/// asyncLoadingWindow may pass null here when the load is refused, and this callback does not
-	/// check for it.
-	/// </summary>
 	private void errorWindowLoadingEnd(GameObject obj, int arg){
+		if(!obj){
+			return;
+		}
 		ErrorWindowManager winObj = obj.GetComponent<ErrorWindowManager>();
 		winObj.dispMessage(errorTitle, errorMessage);
 	}
@@ -839,6 +847,9 @@ public class GameStateManager : Singleton<GameStateManager> {
 	}
 	
 	private void tipsWindowLoadingEnd(GameObject obj, int arg){
+		if(!obj){
+			return;
+		}
 		TipsWindowManager winObj = obj.GetComponent<TipsWindowManager>();
 		winObj.dispTips(tipsImage);
 	}
@@ -858,6 +869,9 @@ public class GameStateManager : Singleton<GameStateManager> {
 	}
 	
 	private void tipsListWindowLoadingEnd(GameObject obj, int arg){
+		if(!obj){
+			return;
+		}
 		TipsListWindowManager winObj = obj.GetComponent<TipsListWindowManager>();
 		winObj.dispTips(tipsImages);
 	}

@@ -9,6 +9,8 @@ public class MainMission_DestroyAllEnemy : IMainMissionChecker {
 	GameObject defaultHole;
 
 	public override void initialize( int target ){
+		// This component must sit on the same object as StageManager.
+		stageManager = GetComponent<StageManager>();
 		// find hole
 		defaultHole = GameObject.FindGameObjectWithTag("Hole");
 		// With no Hole tagged in the scene this mission cannot run, so setup stops here.
@@ -28,8 +30,6 @@ public class MainMission_DestroyAllEnemy : IMainMissionChecker {
 		}
 		currentCount = 0;
 
-		// This component must sit on the same object as StageManager.
-		stageManager = GetComponent<StageManager>();
 		stageManager.onBreakEnemyEvent += onBreakEnemy;
 	}
 

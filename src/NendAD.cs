@@ -163,9 +163,13 @@ public class NendAD : IShowAD {
 	/// </summary>
 	public override void setupAD(int iconSize)
 	{
-		// A second setupAD call returns here, so the inspector settings are read only once.
-		if (nendADObj != null)
+		// A later setupAD call only takes the ad views from the shared object, so the inspector
+		// settings are read only once.
+		if (nendADObj != null) {
+			nendIcon = nendADObj.GetComponent<NendAdIcon>();
+			nendBanner = nendADObj.GetComponent<NendAdBanner>();
 			return;
+		}
 
 		nendADObj=Instantiate(nendADPrefab) as GameObject;
 		DontDestroyOnLoad(nendADObj);

@@ -33,6 +33,10 @@ public class RainbowGate : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy(){
+		stageManager.onThroughRainbowGateEvent -= onThroughRainbowGate;
+	}
+
 	void onThroughRainbowGate( int order ){
 		// A gate turns on only when the gate just before it, order minus one, has been passed.
 		if( myOrder == (order+1) ){

@@ -43,7 +43,6 @@ public class SelectIconMove : MonoBehaviour {
 			Debug.LogError("SelectIcon Move Error");
 			return ;
 		}
-		isMoving = true;
 		int moveFrom = stageNodeNumber[crrentStage-1];
 		if (moveFrom < 0 || moveFrom >= pathData.Length) {
 			return ;
@@ -70,6 +69,7 @@ public class SelectIconMove : MonoBehaviour {
 			}
 		}
 
+		isMoving = true;
 		Hashtable hash = new Hashtable();
 		hash.Add("path", path);
 		hash.Add("easeType", iTween.EaseType.linear);

@@ -22,7 +22,7 @@ public class StageBuildDataLoad : MonoBehaviour
         {
             string path = "Level/" + dataName;
             Object prefab = Resources.Load (path, typeof(TextAsset));
-            TextAsset obj = Instantiate (prefab) as TextAsset;
+            TextAsset obj = prefab as TextAsset;
 
             string[] lines = obj.text.Split ('\n');
             GameObject stage = null;
@@ -163,9 +163,10 @@ public class StageBuildDataLoad : MonoBehaviour
                     //親を探す
                     for (int j = 0; j < parentObjs.Count; j++)
                     {
-                        // Column 10 names the parent, which must be the root or an earlier object;
-                        // with duplicate names the first match wins.
-                        if (parentObjs [j].name == line [10])
+                        // Column 10 names the parent, which must be the root or an earlier object
+                        // (a prefab copy without its "(Clone)" suffix); with duplicate names the
+                        // first match wins.
+                        if (parentObjs [j].name.Replace ("(Clone)", string.Empty) == line [10])
                         {
                             parentObj = parentObjs [j];
                             break;

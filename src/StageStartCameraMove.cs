@@ -107,5 +107,6 @@ public class StageStartCameraMove : MonoBehaviour {
 
 		//	移動関係のスクリプトは無効化
 		enabled = false ;
+		isMoving = false ;
 	}
 }

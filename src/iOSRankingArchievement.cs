@@ -200,9 +200,7 @@ public class iOSRankingArchievement : IRankingAchievement {
       this.gmc.logIn(this._viewRankingBoard);
     }
     else {
-      // An already signed-in player gets the board with an empty id, while the first-login path
-      // opens the score ranking.
-      this.gmc.viewScoreBoard(string.Empty);
+      this.gmc.viewScoreBoard(LEAD_SCORERANKING);
     }
   }
   /// <summary>

@@ -45,6 +45,23 @@ public class FlowTests : Play
 	}
 
 	[Fact]
+	public void TheStageIsNotEnteredBeforeItHasLoaded()
+	{
+		Assert.False(Singleton<GameStateManager>.Instance.gotoStageScene());
+		Assert.Contains("scenes: StageSelectManager\n", Run("screen"));
+	}
+
+	[Fact]
+	public void TheIconMovedToItsOwnStageCanStillMoveOn()
+	{
+		SelectIconMove icon = Find<SelectIconMove>();
+		icon.move(1);
+		icon.move(2);
+		Run("wait 2");
+		Assert.Equal(GameObject.Find("Stage 2").transform.position, icon.iconSprite.position);
+	}
+
+	[Fact]
 	public void ATapOnAPlayableMarkerOpensItsWindowAndALockedOneStaysShut()
 	{
 		Vector3 second = Camera.main.WorldToScreenPoint(GameObject.Find("Stage 2").transform.position);

@@ -30,6 +30,14 @@ public class ServiceTests : Play
 	}
 
 	[Fact]
+	public void ASecondNendComponentShowsTheViewsTheFirstSetUp()
+	{
+		NendAD second = new GameObject("NendAD").AddComponent<NendAD>();
+		second.setupAD(50);
+		Assert.Null(Record.Exception(() => { second.showBanner(); second.showIcons(); }));
+	}
+
+	[Fact]
 	public void TheBackKeyOnTheMapShowsTheFinishAd()
 	{
 		Run("back");

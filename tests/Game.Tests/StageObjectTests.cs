@@ -324,10 +324,12 @@ public class StageObjectTests : Play
 		PlayStage(5);
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy").OrderBy(e => e.transform.position.x).ToArray();
 		Pick(BALL_TYPE.BOMBER_BALL);
-		Launch(4.5f, 0.8f, 0.5f, 0f);
+		Launch(4.9f, 1f, 0.5f, 0f);
 		Run("tap 500 500\nwait 0.5");
 		Assert.True(enemies[2] == null, "the blast breaks the flying enemy near it");
 		Assert.True(enemies[0] != null, "and not the one far away");
+		// The enemy whose centre lies just past the blast radius is not pulled in.
+		Assert.Equal(2f, enemies[1].transform.position.x, 2);
 
 		NextBall();
 		Pick(BALL_TYPE.HEAVY_BALL);

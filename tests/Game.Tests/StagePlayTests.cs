@@ -117,6 +117,21 @@ public class StagePlayTests : Play
 	}
 
 	[Fact]
+	public void ALayoutObjectMayNameAPrefabCopyAsItsParent()
+	{
+		string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Level", "Stage01.txt");
+		string layout = File.ReadAllText(file);
+		try {
+			File.WriteAllText(file, layout.Replace("Hole,2,-1,0,0,0,0,1,1,1,Stage01", "Hole,2,-1,0,0,0,0,1,1,1,Tea"));
+			EnterStage(1);
+		} finally {
+			File.WriteAllText(file, layout);
+		}
+		Assert.Equal("Tea(Clone)", GameObject.FindGameObjectWithTag("Hole").transform.parent.name);
+		Assert.Contains("scenes: StageManager\n", Run("wait 3\nscreen"));
+	}
+
+	[Fact]
 	public void ATouchDuringTheOpeningCameraMoveOnlyCutsItShort()
 	{
 		Run("event STAGESELECT_SCENE/STAGE_BUTTON 1\nevent START_STAGE_WINDOW/PLAY_BUTTON\nwait 2");
@@ -148,6 +163,10 @@ public class StagePlayTests : Play
 		Pull(150, -100);
 		Assert.True(shot.x < 0f && shot.y > 0f);
 		Assert.Equal(4, Hearts());
+		Run("wait 6");
+		float size = Camera.main.orthographicSize;
+		Pull(60, -40);
+		Assert.True(Camera.main.orthographicSize > size, "a shot zooms the camera out for its flight");
 	}
 
 	[Fact]
@@ -173,6 +192,24 @@ public class StagePlayTests : Play
 		Pull(-600, -600);
 		BallShooter shooter = Ball().GetComponent<BallShooter>();
 		Assert.Equal(shooter.maxLength * shooter.shootPower, shot.magnitude, 2);
+	}
+
+	[Fact]
+	public void AStageAwayFromTheOriginShootsAlongTheDragAndPopsTheLossWhereTheBallWent()
+	{
+		EnterStage(1);
+		Stage().transform.position = new Vector3(0f, 1.5f, 0f);
+		Vector2 shot = Vector2.zero;
+		Vector3 lostAt = Vector3.zero;
+		Stage().onPlayerShootEvent += (ball, v) => shot = v;
+		Stage().onPlayerOBEvent += ball => lostAt = ball.transform.position;
+		Pull(300, -400);
+		Assert.True(shot.x < 0f && shot.y > 0f, "the shot goes against the drag");
+		WaitFor(() => lostAt != Vector3.zero);
+		Run("wait 0.1");
+		Vector3 pop = Stage().GetComponentInChildren<SpriteNumber>().transform.position;
+		Assert.Equal(lostAt.x, pop.x, 1);
+		Assert.InRange(pop.y, lostAt.y - 0.1f, lostAt.y + 1.1f);
 	}
 
 	// ---- job 7: flight and stop, the ball picker ----
