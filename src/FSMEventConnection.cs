@@ -59,11 +59,10 @@ public class FsmEventConnection : Singleton<FsmEventConnection> {
 	/// </summary>
 	private void buildDictonary() {
 		FSMEventDic = new Dictionary<int,string>();
-		var strIDandEvent = FSMIDtoName.FSMID;
-		foreach(var source in strIDandEvent) {
-			var tmp = source.Split(new[]{ ',' });
-			var FSMeventID = int.Parse(tmp[1]);
-			var EventName = tmp[0];
+		foreach(var source in FSMIDtoName.FSMID) {
+			var nameAndId = source.Split(new[]{ ',' });
+			var FSMeventID = int.Parse(nameAndId[1]);
+			var EventName = nameAndId[0];
 			FSMEventDic[FSMeventID] = EventName;
 		}
 	}
