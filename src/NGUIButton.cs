@@ -73,9 +73,9 @@ public class NGUIButton : MonoBehaviour {
 		// gives speed 2. A timeScale of 0 is skipped, which avoids dividing by zero and keeps the
 		// last speed.
 		if (scale != crrentTimeScale && scale > 0) {
-			var a = GetComponent<Animator>();
+			var animator = GetComponent<Animator>();
 
-			a.speed = 1 / scale;
+			animator.speed = 1 / scale;
 
 			crrentTimeScale = scale;
 		}

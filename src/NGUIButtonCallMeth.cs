@@ -43,9 +43,9 @@ public class NGUIButtonCallMeth : MonoBehaviour {
 		// Animator speed 1/timeScale keeps real-time speed, and timeScale 0 is skipped, as in
 		// NGUIButton.
 		if (scale != crrentTimeScale && scale > 0) {
-			var a = GetComponent<Animator>();
+			var animator = GetComponent<Animator>();
 			
-			a.speed = 1 / scale;
+			animator.speed = 1 / scale;
 			
 			crrentTimeScale = scale;
 		}
