@@ -74,17 +74,17 @@ public class MyAudioSource : MonoBehaviour {
 		}
 	}
 
-	public void setLoop(bool b) {
-		source.loop = b;
+	public void setLoop(bool loop) {
+		source.loop = loop;
 	}
 
-	public void setVolume(float v) {
+	public void setVolume(float volume) {
 		// Ignored during a fade, since Update would overwrite the volume next frame.
 		if (isFadingIn || isFadingOut) {
 			return;
 		}
 
-		source.volume = v;
+		source.volume = volume;
 	}
 
 	public void play(AudioClip clip, float volume) {
