@@ -55,27 +55,27 @@ public class GameStateManager : Singleton<GameStateManager> {
 
 		// Finds whichever full scene manager exists when the game starts from that scene directly.
 		// The tag order decides which one wins if several are present.
-		GameObject hoge = GameObject.FindGameObjectWithTag("LogoManager");
-		if(!hoge){
-			hoge = GameObject.FindGameObjectWithTag("TitleManager");
+		GameObject sceneManager = GameObject.FindGameObjectWithTag("LogoManager");
+		if(!sceneManager){
+			sceneManager = GameObject.FindGameObjectWithTag("TitleManager");
 		}
-		if(!hoge){
-			hoge = GameObject.FindGameObjectWithTag("StageSelectManager");
+		if(!sceneManager){
+			sceneManager = GameObject.FindGameObjectWithTag("StageSelectManager");
 		}
-		if(!hoge){
-			hoge = GameObject.FindGameObjectWithTag("StageManager");
+		if(!sceneManager){
+			sceneManager = GameObject.FindGameObjectWithTag("StageManager");
 		}
-		if(hoge){
-			sceneStack.Push(hoge);
+		if(sceneManager){
+			sceneStack.Push(sceneManager);
 		}else{
 			// Running a window scene on its own has no scene manager, so an inactive DummyScene
 			// sits at the bottom. closeWindow can then Peek after popping the window, and it
 			// reactivates that dummy.
-			hoge = new GameObject();
-			hoge.name = "DummyScene";
-			hoge.AddComponent<DummyScene>();
-			hoge.SetActive(false);
-			sceneStack.Push(hoge);
+			sceneManager = new GameObject();
+			sceneManager.name = "DummyScene";
+			sceneManager.AddComponent<DummyScene>();
+			sceneManager.SetActive(false);
+			sceneStack.Push(sceneManager);
 
 			GameObject window = GameObject.FindGameObjectWithTag("Option1WindowManager");
 			if(!window){
@@ -184,12 +184,12 @@ public class GameStateManager : Singleton<GameStateManager> {
 	void checkMaxStage(){
 
 		// Unlocking is contiguous: stage i is reachable only if every stage from 2 to i is
-		// playable, so the first locked stage caps maxStageNum. If every stage up to num is
-		// playable, maxStageNum is num.
-		int num = Singleton<LevelManager>.Instance.maxStageNumber();
-		maxStageNum = num;
+		// playable, so the first locked stage caps maxStageNum. If every stage up to stageCount is
+		// playable, maxStageNum is stageCount.
+		int stageCount = Singleton<LevelManager>.Instance.maxStageNumber();
+		maxStageNum = stageCount;
 
-		for(int i=2; i<=num; i++){
+		for(int i=2; i<=stageCount; i++){
 			StageSaveData data = Singleton<LevelManager>.Instance.getStageScoreData(i);
 			if(!data.playable){
 				maxStageNum = i-1;

@@ -92,12 +92,12 @@ public class HeartManager : Singleton<HeartManager> {
 			
 			Debug.Log("Heart Timer (Time : " + time + " sec)");
 
-			int num = 0;
+			int earnedHeartNum = 0;
 			int checkTime = 0;
 			
 			while(time >= Constants.Setting.HEART_TIME){
 				time -= Constants.Setting.HEART_TIME;
-				num ++;
+				earnedHeartNum ++;
 				checkTime += Constants.Setting.HEART_TIME;
 			}
 			
@@ -108,7 +108,7 @@ public class HeartManager : Singleton<HeartManager> {
 				preTime = System.DateTime.Now;
 			}
 			
-			addHeart(num);
+			addHeart(earnedHeartNum);
 
 		}
 	}
