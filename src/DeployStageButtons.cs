@@ -18,12 +18,12 @@ public class DeployStageButtons : MonoBehaviour {
             // Each entry of stageNodeNumber is an index into the path nodes and must lie within
             // the node list.
             Vector3 stagePos = _nodes[stageList[i]];
-            GameObject _stageButtons = Instantiate(stageButtonPrefab, stagePos, Quaternion.identity) as GameObject;
+            GameObject stageButton = Instantiate(stageButtonPrefab, stagePos, Quaternion.identity) as GameObject;
             // Buttons are numbered from 1, so stage index 0 becomes "Stage 1" and setupButton(1).
-            _stageButtons.name = string.Format("Stage {0}",i+1);
-            _stageButtons.transform.parent = stageButtons;
+            stageButton.name = string.Format("Stage {0}",i+1);
+            stageButton.transform.parent = stageButtons;
 
-			_stageButtons.GetComponent<StageButton>().setupButton(i + 1);
+			stageButton.GetComponent<StageButton>().setupButton(i + 1);
         }
 	}
 }

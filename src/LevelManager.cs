@@ -126,12 +126,12 @@ public class LevelManager : Singleton<LevelManager> {
 			return levels;
 		}
 		levels = new List<LevelData>();
-		TextAsset text = Resources.Load<TextAsset>("LevelList");
-		if(text == null){
+		TextAsset listAsset = Resources.Load<TextAsset>("LevelList");
+		if(listAsset == null){
 			Debug.LogError("LevelManager : LevelList not found");
 			return levels;
 		}
-		foreach(string raw in text.text.Split('\n')){
+		foreach(string raw in listAsset.text.Split('\n')){
 			string line = raw.Trim();
 			if(line.Length == 0 || line[0] == '#'){
 				continue;

@@ -75,8 +75,8 @@ public class StageButton : MonoBehaviour {
 		star3Object.SetActive(score.star3);
 		flowerObject.SetActive(score.starComp);
 
-		SpriteNumber num = transform.FindChild("Number").GetComponent<SpriteNumber>();
-		num.dispNumber(stageNum);
+		SpriteNumber numberSprite = transform.FindChild("Number").GetComponent<SpriteNumber>();
+		numberSprite.dispNumber(stageNum);
 		
 	}
 
