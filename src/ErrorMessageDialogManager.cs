@@ -55,14 +55,14 @@ public class ErrorMessageDialogManager : MonoBehaviour {
 	/// </summary>
 	/// <param name="errorMessage">Error message.</param>
 	void dispDialogWindow(string errorMessage) {
-		// Title is the text before the first newline. With no newline, ep[0] is the whole text,
+		// Title is the text before the first newline. With no newline, lines[0] is the whole text,
 		// nothing gets replaced and title and body are identical.
-		var ep = errorMessage.Split(new []{'\n'});
-		var dispParam = ep[0];
+		var lines = errorMessage.Split(new []{'\n'});
+		var title = lines[0];
 		// Replace removes every "title\n" occurrence, not only the leading one; for "A\nB\nC" the
 		// title is "A" and the body "B\nC".
-		var message = errorMessage.Replace(dispParam + '\n',string.Empty);
-		dispNativeDialog(dispParam,message);
+		var message = errorMessage.Replace(title + '\n',string.Empty);
+		dispNativeDialog(title,message);
 	}
 
 	/// <summary>

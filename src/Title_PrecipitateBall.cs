@@ -67,8 +67,8 @@ public class Title_PrecipitateBall : MonoBehaviour
     {
         // Adding 90 makes z rotation 0 push along +Y; after the flip to 180 the push points down.
         float angle = gameObject.transform.localRotation.eulerAngles.z + 90f;
-        Vector2 vec = new Vector2(Mathf.Cos(angle * Mathf.Deg2Rad) * firePower, Mathf.Sin(angle * Mathf.Deg2Rad) * firePower);
-        rigidbody2D.AddForce(vec);
+        Vector2 force = new Vector2(Mathf.Cos(angle * Mathf.Deg2Rad) * firePower, Mathf.Sin(angle * Mathf.Deg2Rad) * firePower);
+        rigidbody2D.AddForce(force);
 
     }
 
@@ -129,8 +129,8 @@ public class Title_PrecipitateBall : MonoBehaviour
 			// Offset is facing minus 90 degrees, the opposite of the push direction used in
 			// addConstantForce.
 			angle = angle - 90f;
-			float pos = 0.3f;
-			Vector3 effectPosition = gameObject.transform.position + new Vector3(Mathf.Cos (angle * Mathf.Deg2Rad) * pos, Mathf.Sin (angle * Mathf.Deg2Rad) * pos, 0f);
+			float effectDistance = 0.3f;
+			Vector3 effectPosition = gameObject.transform.position + new Vector3(Mathf.Cos (angle * Mathf.Deg2Rad) * effectDistance, Mathf.Sin (angle * Mathf.Deg2Rad) * effectDistance, 0f);
 			
 			effectObject = Instantiate(effect, effectPosition, Quaternion.Euler(effectRotation)) as GameObject;
 				effectObject.transform.parent = gameObject.transform;
