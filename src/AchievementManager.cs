@@ -154,11 +154,11 @@ public class AchievementManager : MonoBehaviour {
 
 	private void saveData(){
 		AchievementData[] datas = gameObject.GetComponents<AchievementData>();
-		System.Collections.Generic.List<AchievementSaveData> experian = new System.Collections.Generic.List<AchievementSaveData>();
+		System.Collections.Generic.List<AchievementSaveData> saveDatas = new System.Collections.Generic.List<AchievementSaveData>();
 		foreach (AchievementData data in datas) {
-			experian.Add (new AchievementSaveData(data.id, data.currentPoint, data.locked));
+			saveDatas.Add (new AchievementSaveData(data.id, data.currentPoint, data.locked));
 		}
-		Singleton<SaveManager>.Instance.saveAchievement (experian);
+		Singleton<SaveManager>.Instance.saveAchievement (saveDatas);
 	}
 	#endregion
 }
