@@ -11,7 +11,7 @@ public class PushNotification : Singleton<PushNotification>
 		// in Awake is in place first.
 		Awake ();
 		
-		fello = base.GetComponent<FelloPush>();
+		fello = GetComponent<FelloPush>();
 	}
 	
 	/// <summary>
