@@ -110,7 +110,7 @@ public class MissionIconMove : MonoBehaviour {
 	{
 		switch (eventID) {
 			// Event 705 is the fruit button pressed outside the FSM.
-			case 705:		//	FSM以外でフルーツボタンを押した時
+			case (int)GLOBAL_EVENT.SPECIAL_ITEM_BUTTON:		//	FSM以外でフルーツボタンを押した時
 				onSpecialButtonTouch( );
 				break;
 		}

@@ -103,7 +103,7 @@ public class UseItemManager : MonoBehaviour {
 			pop.GetComponent<SpecialItemPop>().setItemType(item);
 		}
 		
-        Singleton<FsmEventConnection>.Instance.sendFSMGlobalEvent(2200, 0);
+        Singleton<FsmEventConnection>.Instance.sendFSMGlobalEvent((int)GLOBAL_EVENT.USE_ITEM_COMPLETE, 0);
 
         // AnalyticsManager may be absent, so it is null-checked, unlike the other singletons here.
         if (Singleton<AnalyticsManager>.Instance != null) {
