@@ -28,7 +28,7 @@ public class DispSubmissionTime : IDispMission {
 		if( mission == null ){ return ; }
 		
 		//  割合を求める
-		float ratio = (float)mission.currentTime / (float)mission.targetTime ;				//  時間割合を求める
+		float ratio = mission.currentTime / mission.targetTime ;				//  時間割合を求める
 		// The gauge drains from full to empty as time runs out and stays empty after.
 		if( ratio > 1.0f ){ ratio = 1.0f ; }
 		gaugeSprite.fillAmount = 1.0f - ratio ;
