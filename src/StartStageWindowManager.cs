@@ -236,11 +236,11 @@ public class StartStageWindowManager : MonoBehaviour,ISceneManager
         {
             // Icons are parented under Balls at the origin. Their layout is left to that parent,
             // and one icon is created per entry, duplicates included.
-            GameObject instantAdIcon = Instantiate(ballIconPrefab) as GameObject;
-            instantAdIcon.transform.parent = ballsTrans;
-            instantAdIcon.transform.localPosition = Vector3.zero;
+            GameObject ballIcon = Instantiate(ballIconPrefab) as GameObject;
+            ballIcon.transform.parent = ballsTrans;
+            ballIcon.transform.localPosition = Vector3.zero;
 
-            UISprite ballIconSprite = instantAdIcon.GetComponent<UISprite>();
+            UISprite ballIconSprite = ballIcon.GetComponent<UISprite>();
             // A ball type with no case here keeps the prefab's own sprite name, which is then used
             // for the scale lookup.
             switch (ballType)
@@ -267,7 +267,7 @@ public class StartStageWindowManager : MonoBehaviour,ISceneManager
 
             UISpriteData iconSpriteData = atlasNGUI.GetSprite(ballIconSprite.spriteName);
             // The z component is left at 0, because this Vector3 constructor takes only x and y.
-            instantAdIcon.transform.localScale = new Vector3(
+            ballIcon.transform.localScale = new Vector3(
                 (oldPrefabScale.x * iconSpriteData.width) / prefabWidth,
                 (oldPrefabScale.y * iconSpriteData.height) / prefabHeight);
 
