@@ -46,18 +46,18 @@ public class AddBallConfirmWindowManager : MonoBehaviour, ISceneManager
 	void Start ()
 	{
 		// Play stays grey and untouchable until ballChoiced turns it back on.
-		Transform windowTransform = transform.FindChild("GUI/Items/Window2/AddPlay");
-		windowTransform.GetComponent<UISprite>().color = Color.gray;
-		windowTransform.GetComponent<BoxCollider>().enabled = false;
+		Transform addPlayTransform = transform.FindChild("GUI/Items/Window2/AddPlay");
+		addPlayTransform.GetComponent<UISprite>().color = Color.gray;
+		addPlayTransform.GetComponent<BoxCollider>().enabled = false;
 
 		return;
 	}
 	
 	public void	sceneIsTop(bool istop)
 	{
-		Transform GUIChild = transform.FindChild("GUI/UnableNGUITouchPanel");
+		Transform unableTouch = transform.FindChild("GUI/UnableNGUITouchPanel");
 		// The blocking collider swallows touches while another window is on top.
-		GUIChild.GetComponent<BoxCollider>().enabled =! istop;
+		unableTouch.GetComponent<BoxCollider>().enabled =! istop;
 		if(istop)
 		{
 			CommonGUI.Instance.showCoinView(true, true, true);
@@ -106,9 +106,9 @@ public class AddBallConfirmWindowManager : MonoBehaviour, ISceneManager
 			childTransform.GetComponent<ChoiceBallButton>().choicedBall(type);
 		}
 		//	ボタンの明かりを入れる
-		Transform windowTransform = transform.FindChild("GUI/Items/Window2/AddPlay");
-		windowTransform.GetComponent<UISprite>().color = Color.white;
-		windowTransform.GetComponent<BoxCollider>().enabled = true;
+		Transform addPlayTransform = transform.FindChild("GUI/Items/Window2/AddPlay");
+		addPlayTransform.GetComponent<UISprite>().color = Color.white;
+		addPlayTransform.GetComponent<BoxCollider>().enabled = true;
 		//	説明の変更
 		Transform explanationTransform = transform.FindChild("GUI/Items/Window2/Hiyoko Explanation");
 		// A type without a case below leaves the description empty.
