@@ -192,7 +192,7 @@ public class BomberBall : MonoBehaviour {
 
 		//--------吹き飛ばし処理-------
 		//hit判定(爆発範囲)
-		int mask = (1 << 11 | 1 << 13);
+		int mask = (1 << LayerName.EnemyLayer | 1 << LayerName.BlockLayer);
 		
 		Collider2D[] hits = Physics2D.OverlapCircleAll ((Vector2)gameObject.transform.position, bomberRadius, mask);
 		

@@ -61,9 +61,9 @@ public class Hole : MonoBehaviour
         }
 
         // ボールのレイヤーだけ
-        int i = (1 << 8) | (1 << 17) | (1 << 18);
+        int layerMask = (1 << LayerName.PlayerLayer) | (1 << LayerName.CheckHoleLayer) | (1 << LayerName.IgnoreLayer);
 
-        Collider2D inBall = Physics2D.OverlapArea(leftBottom, rightTop, i);
+        Collider2D inBall = Physics2D.OverlapArea(leftBottom, rightTop, layerMask);
         // 取得した物体が穴の範囲内のプレイヤーか
         if (inBall != null && inBall.gameObject.tag != "Player")
         {

@@ -45,9 +45,9 @@ public class HoleInCheck : MonoBehaviour
 		}
 
 		// ボールのレイヤーだけ
-		int i = (1 << 8) | (1 << 17) | (1 << 18);
+		int layerMask = (1 << LayerName.PlayerLayer) | (1 << LayerName.CheckHoleLayer) | (1 << LayerName.IgnoreLayer);
 
-		Collider2D inBall = Physics2D.OverlapArea(leftBottom, rightTop, i);
+		Collider2D inBall = Physics2D.OverlapArea(leftBottom, rightTop, layerMask);
 		if (inBall == null)
 		{
 			return;
