@@ -90,7 +90,7 @@ public class CameraCorrect : MonoBehaviour
 	public void correct(){
 
 		//	カメラの移動範囲
-		float d = base.camera.orthographicSize;
+		float d = camera.orthographicSize;
 		
 		//	戻し用準備
 		float screenAspect = (float)Screen.width / (float)Screen.height;

@@ -63,7 +63,7 @@ public class CameraDraggingZoomOut : MonoBehaviour {
 			return;
 		}
 		//	ズームイン停止
-		startCameraSize = base.camera.orthographicSize;
+		startCameraSize = camera.orthographicSize;
 		startCamPos = transform.position;
 		shooter = ball.GetComponent<BallShooter>();
 		// Started and stopped by name, so only the string overloads can cancel them.
@@ -138,7 +138,7 @@ public class CameraDraggingZoomOut : MonoBehaviour {
 	IEnumerator ZoomIn( bool isShoot ){
 		float time = isShoot ? shootZoomInTime : cancelZoomInTime;
 
-		float currentCameraSize = base.camera.orthographicSize;
+		float currentCameraSize = camera.orthographicSize;
 		
 		float delta = 0;
 		// Starting at 4.0 with a start size of 2.7 over 3s, the size drops by about 0.43 per

@@ -77,7 +77,7 @@ public class CameraPinchDrag : MonoBehaviour {
 		//	2本指の中心点
 		Vector2 pinchCenter = Vector2.Lerp(p1, p2, 0.5f);
 		//	２点の中心点をカメラから見るワールド座標に変換
-		pinchCenterPos = base.camera.ScreenToWorldPoint(pinchCenter);
+		pinchCenterPos = camera.ScreenToWorldPoint(pinchCenter);
 		//	カメラの現在のz座標を投げ込む
 		pinchCenterPos = new Vector3( pinchCenterPos.x, pinchCenterPos.y, transform.position.z );
 		pinchCamPos = transform.position;
@@ -102,8 +102,8 @@ public class CameraPinchDrag : MonoBehaviour {
 		float m = (magnitude / Screen.width);	//	差分を画面に対する％で取得
 		
 		//	ズーム
-		float cameraSize = base.camera.orthographicSize + (maxCamSize - minCamSize) * m * pinchZoomSpeed;
-		base.camera.orthographicSize = cameraSize;
+		float cameraSize = camera.orthographicSize + (maxCamSize - minCamSize) * m * pinchZoomSpeed;
+		camera.orthographicSize = cameraSize;
 		
 		//	位置移動
 		if( magnitude < 0 ){
