@@ -104,13 +104,13 @@ public class StageManager : MonoBehaviour, ISceneManager
     private float ballLostWaitTime = 1.0f;
     [SerializeField]
     private float ballTouchRadius = 0.8f;
-    private StageManager.STAGE_STATE pausePreState = StageManager.STAGE_STATE.NONE;
+    private STAGE_STATE pausePreState = STAGE_STATE.NONE;
 
     private LevelScore levelScore;
     private BallsManager ballManager;
 
     [SerializeField]
-    private StageManager.STAGE_STATE stageState;
+    private STAGE_STATE stageState;
     private IMainMissionChecker mainMission;
     private ISubMissionChecker subMission1;
     private ISubMissionChecker subMission2;
@@ -183,14 +183,14 @@ public class StageManager : MonoBehaviour, ISceneManager
         Singleton<FsmEventConnection>.Instance.sendFSMGlobalEvent(BaseEventEnum.SM_STAGE_START, 0);
 
         // イベントリスナーを登録
-        Singleton<FsmEventConnection>.Instance.FSMEventReciveEvent += this.fsmEventListner;
+        Singleton<FsmEventConnection>.Instance.FSMEventReciveEvent += fsmEventListner;
     }
 
     void OnDisable()
     {
         // イベントリスナー解除
         if(Singleton<FsmEventConnection>.Instance)
-            Singleton<FsmEventConnection>.Instance.FSMEventReciveEvent -= this.fsmEventListner;
+            Singleton<FsmEventConnection>.Instance.FSMEventReciveEvent -= fsmEventListner;
     }
 	
 	// Update is called once per frame
@@ -507,22 +507,22 @@ public class StageManager : MonoBehaviour, ISceneManager
             { // ポーズ開始
                 // The state before pausing is kept here so that resuming returns exactly to WAIT,
                 // SHOOT or whatever was active.
-                pausePreState = this.stageState;
-                this.stageState = STAGE_STATE.PAUSE;
+                pausePreState = stageState;
+                stageState = STAGE_STATE.PAUSE;
                 MyCoroutine.pause();
                 pauseRigidbody();
-                this.isGamePause = true;
+                isGamePause = true;
             }
 
         }
         else if (pause == false && isGamePause == true)
         {
             { // ポーズ終了
-                this.stageState = pausePreState; ;
+                stageState = pausePreState;
                 pausePreState = STAGE_STATE.NONE;
                 MyCoroutine.resume();
                 resumeRigidbody();
-                this.isGamePause = false;
+                isGamePause = false;
             }
         }
 
@@ -533,7 +533,7 @@ public class StageManager : MonoBehaviour, ISceneManager
     // 再開する場合は、変数に格納してあった変数を使用して再開する
     private void pauseRigidbody()
     {
-        pauseChildrenRigidbody(this.gameObject.transform);
+        pauseChildrenRigidbody(gameObject.transform);
     }
 
     /// <summary>
@@ -567,7 +567,7 @@ public class StageManager : MonoBehaviour, ISceneManager
     // Queueにした。
     private void resumeRigidbody()
     {
-        resumeChildrenRigidbody(this.gameObject.transform);
+        resumeChildrenRigidbody(gameObject.transform);
     }
     
     /// <summary>
@@ -784,7 +784,7 @@ public class StageManager : MonoBehaviour, ISceneManager
     /// </summary>
     private void shopButtonTouched()
     {
-        if (this.stageState != StageManager.STAGE_STATE.WAIT)
+        if (stageState != STAGE_STATE.WAIT)
         {
             return;
         }
@@ -1206,13 +1206,13 @@ public class StageManager : MonoBehaviour, ISceneManager
     {
         // A touch during the opening camera move only cancels the move, and nothing else gets that
         // touch.
-        if(this.stageState == STAGE_STATE.CAMERA_MOVING)
+        if(stageState == STAGE_STATE.CAMERA_MOVING)
         {
             GetComponent<StageStartCameraMove>().cancelMoving();
             return;
         }
 
-        if( this.stageState == STAGE_STATE.WAIT )
+        if( stageState == STAGE_STATE.WAIT )
         {
             // A touch in WAIT that lands within ballTouchRadius world units (0.8 by default) of a
             // collider tagged "Player" starts a drag on that ball. The general touch-down event is
@@ -1234,7 +1234,7 @@ public class StageManager : MonoBehaviour, ISceneManager
     }
     public void onTouchUp(Vector2 pos)
     {
-		if( this.stageState == STAGE_STATE.CAMERA_MOVING )
+		if( stageState == STAGE_STATE.CAMERA_MOVING )
 		{
 			return;
 		}
@@ -1242,7 +1242,7 @@ public class StageManager : MonoBehaviour, ISceneManager
 
 		// Releasing during a drag ends the drag and sets WAIT, and the general touch-up event is
 		// not sent.
-		if( this.stageState == STAGE_STATE.DRAG )
+		if( stageState == STAGE_STATE.DRAG )
 		{
             onPlayerDragEnd(pos);
             return;
@@ -1253,19 +1253,19 @@ public class StageManager : MonoBehaviour, ISceneManager
     }
     public void onPinchStart(Vector2 pos1, Vector2 pos2)
     {
-        if (this.stageState == STAGE_STATE.CAMERA_MOVING)
+        if (stageState == STAGE_STATE.CAMERA_MOVING)
         {
             return;
         }
 
         // A pinch started during a drag cancels the shot first. The state then becomes WAIT, so
         // the check below also sends the pinch-start event.
-        if (this.stageState == STAGE_STATE.DRAG)
+        if (stageState == STAGE_STATE.DRAG)
         {
             onPlayerShootCancel();
         }
 
-        if (this.stageState == STAGE_STATE.WAIT)
+        if (stageState == STAGE_STATE.WAIT)
         {
             if (onPinchStartEvent != null)
                 onPinchStartEvent(pos1, pos2);
@@ -1273,12 +1273,12 @@ public class StageManager : MonoBehaviour, ISceneManager
     }
     public void onPinching(Vector2 pos1, Vector2 pos2, float magnitude)
     {
-        if (this.stageState == STAGE_STATE.CAMERA_MOVING)
+        if (stageState == STAGE_STATE.CAMERA_MOVING)
         {
             return;
         }
 
-		if (this.stageState == STAGE_STATE.WAIT)
+		if (stageState == STAGE_STATE.WAIT)
 		{
             if (onPinchingEvent != null)
                 onPinchingEvent(pos1, pos2, magnitude);
@@ -1286,12 +1286,12 @@ public class StageManager : MonoBehaviour, ISceneManager
     }
     public void onPinchEnd()
     {
-        if (this.stageState == STAGE_STATE.CAMERA_MOVING)
+        if (stageState == STAGE_STATE.CAMERA_MOVING)
         {
             return;
         }
 
-        if (this.stageState == STAGE_STATE.WAIT)
+        if (stageState == STAGE_STATE.WAIT)
         {
             if (onPinchEndEvent != null)
                 onPinchEndEvent();
@@ -1299,20 +1299,20 @@ public class StageManager : MonoBehaviour, ISceneManager
     }
     public void onDragging(Vector2 pos, Vector2 delta)
     {
-        if (this.stageState == STAGE_STATE.CAMERA_MOVING)
+        if (stageState == STAGE_STATE.CAMERA_MOVING)
         {
             return;
         }
 
         // While dragging, move deltas go only to the drag listeners and not to the general
         // dragging event.
-        if (this.stageState == STAGE_STATE.DRAG)
+        if (stageState == STAGE_STATE.DRAG)
         {
             onPlayerDragging(pos, delta);
             return;
         }
 
-        if (this.stageState == STAGE_STATE.WAIT)
+        if (stageState == STAGE_STATE.WAIT)
         {
             if (onDraggingEvent != null)
                 onDraggingEvent(pos, delta);
