@@ -491,8 +491,7 @@ public class StageManager : MonoBehaviour, ISceneManager
 
     public GameObject makeNewHole(Vector2 position)
     {
-        GameObject h = GetComponent<MakeHole>().makeNew(position);
-        return h;
+        return GetComponent<MakeHole>().makeNew(position);
     }
 
     private void gamePause(bool pause)
@@ -667,8 +666,8 @@ public class StageManager : MonoBehaviour, ISceneManager
         unable.GetComponent<BoxCollider>().enabled = (!istop);
 
         // ステージタッチ制御
-        GameObject t = transform.FindChild("TouchManager").gameObject;
-        t.GetComponent<StageTouches>().enabled = istop;
+        GameObject touchManager = transform.FindChild("TouchManager").gameObject;
+        touchManager.GetComponent<StageTouches>().enabled = istop;
 
         if (istop)
         {
@@ -887,14 +886,14 @@ public class StageManager : MonoBehaviour, ISceneManager
     }
     IEnumerator waitForPauseEnd(System.Action<GameObject, string, Vector2, Vector2> callback,
         GameObject obj,
-        string s,
+        string groundTag,
         Vector2 pos,
         Vector2 normal)
     {
         while (stageState == STAGE_STATE.PAUSE)
         { yield return 0; }
 
-        callback(obj, s, pos, normal);
+        callback(obj, groundTag, pos, normal);
     }
 
     public void onStageStart()
