@@ -21,10 +21,10 @@ public class StageBuildDataLoad : MonoBehaviour
         try
         {
             string path = "Level/" + dataName;
-            Object prefab = Resources.Load (path, typeof(TextAsset));
-            TextAsset obj = prefab as TextAsset;
+            Object asset = Resources.Load (path, typeof(TextAsset));
+            TextAsset layout = asset as TextAsset;
 
-            string[] lines = obj.text.Split ('\n');
+            string[] lines = layout.text.Split ('\n');
             GameObject stage = null;
             Vector2 stageSize = Vector2.zero;
             string skyName = string.Empty;
@@ -64,8 +64,8 @@ public class StageBuildDataLoad : MonoBehaviour
                     stageSize = new Vector2 ((int)float.Parse (line [1]), (int)float.Parse (line [2]));
                     break;
                 case "@BackGroundSize":
-                    int s = int.Parse (line [1]);
-                    backGrounds = new string[s];
+                    int backGroundSize = int.Parse (line [1]);
+                    backGrounds = new string[backGroundSize];
                     break;
                 case "@Sky":
                     skyName = line [1];
@@ -77,8 +77,8 @@ public class StageBuildDataLoad : MonoBehaviour
                     backGCount++;
                     break;
                 case "@TweenPathSize":
-                    int v = int.Parse (line [1]);
-                    paths = new Vector3[v];
+                    int pathSize = int.Parse (line [1]);
+                    paths = new Vector3[pathSize];
                     break;
                 case "@TweenPath":
                     // @TweenPathSize must come first; each node is placed at its own index and z
@@ -126,37 +126,37 @@ public class StageBuildDataLoad : MonoBehaviour
                         parentObjs.Add (stage);
                     }
 
-                    GameObject load = null;
+                    GameObject prefab = null;
 
                     // Folders are searched in this order and the first prefab found wins, so a
                     // name in more than one folder resolves to the earlier folder.
-                    if (load == null)
-                        load = (Resources.Load ("Prefab/Stage/Background/" + line [0])) as GameObject;
-                    if (load == null)
-                        load = (Resources.Load ("Prefab/Stage/Ground/" + line [0])) as GameObject;
-                    if (load == null)
-                        load = (Resources.Load ("Prefab/Stage/Enemy/" + line [0])) as GameObject;
-                    if (load == null)
-                        load = (Resources.Load ("Prefab/Stage/Item/" + line [0])) as GameObject;
-                    if (load == null)
-                        load = (Resources.Load ("Prefab/Stage/Object/" + line [0])) as GameObject;
-                    if (load == null)
-                        load = (Resources.Load ("Prefab/Stage/Tips/" + line [0])) as GameObject;
-                    if (load == null)
-                        load = (Resources.Load ("Prefab/Stage/Gimmick/" + line [0])) as GameObject;
+                    if (prefab == null)
+                        prefab = (Resources.Load ("Prefab/Stage/Background/" + line [0])) as GameObject;
+                    if (prefab == null)
+                        prefab = (Resources.Load ("Prefab/Stage/Ground/" + line [0])) as GameObject;
+                    if (prefab == null)
+                        prefab = (Resources.Load ("Prefab/Stage/Enemy/" + line [0])) as GameObject;
+                    if (prefab == null)
+                        prefab = (Resources.Load ("Prefab/Stage/Item/" + line [0])) as GameObject;
+                    if (prefab == null)
+                        prefab = (Resources.Load ("Prefab/Stage/Object/" + line [0])) as GameObject;
+                    if (prefab == null)
+                        prefab = (Resources.Load ("Prefab/Stage/Tips/" + line [0])) as GameObject;
+                    if (prefab == null)
+                        prefab = (Resources.Load ("Prefab/Stage/Gimmick/" + line [0])) as GameObject;
 
-                    GameObject obje = null;
-                    bool flag = (load != null);
-                    if(flag)
-                        obje = Instantiate (load) as GameObject;
+                    GameObject stageObject = null;
+                    bool prefabFound = (prefab != null);
+                    if(prefabFound)
+                        stageObject = Instantiate (prefab) as GameObject;
 
                     //プレハブがなかったときのために、空のオブジェクトを用意
-                    if(flag == false)
+                    if(prefabFound == false)
                     {
-                        obje = new GameObject ();
-                        obje.name = line [0];
+                        stageObject = new GameObject ();
+                        stageObject.name = line [0];
 
-                        Debug.Log ("Empty Object Created : " + obje.name);
+                        Debug.Log ("Empty Object Created : " + stageObject.name);
                     }
 
                     GameObject parentObj = null;
@@ -179,12 +179,12 @@ public class StageBuildDataLoad : MonoBehaviour
                         return false;
                     }
 
-                    obje.transform.parent = parentObj.transform;
-                    obje.transform.position = new Vector3 (float.Parse (line [1]), float.Parse (line [2]), float.Parse (line [3]));
+                    stageObject.transform.parent = parentObj.transform;
+                    stageObject.transform.position = new Vector3 (float.Parse (line [1]), float.Parse (line [2]), float.Parse (line [3]));
                     // Rotate is applied to the prefab's existing rotation rather than replacing
                     // it.
-                    obje.transform.Rotate (new Vector3 (float.Parse (line [4]), float.Parse (line [5]), float.Parse (line [6])));
-                    obje.transform.localScale = new Vector3 (float.Parse (line [7]), float.Parse (line [8]), float.Parse (line [9]));
+                    stageObject.transform.Rotate (new Vector3 (float.Parse (line [4]), float.Parse (line [5]), float.Parse (line [6])));
+                    stageObject.transform.localScale = new Vector3 (float.Parse (line [7]), float.Parse (line [8]), float.Parse (line [9]));
 
                     //特殊情報
                     if (line.Length >= 12)
@@ -193,39 +193,39 @@ public class StageBuildDataLoad : MonoBehaviour
                         {
                         case "&Conveyor":
                             {
-                                var cv = obje.GetComponent<Conveyor> ();
+                                var cv = stageObject.GetComponent<Conveyor> ();
                                 cv.speed = float.Parse (line [12]);
                             }
                             break;
                         case "&Magnet":
                             {
-                                var mg = obje.GetComponent<Magnet> ();
+                                var mg = stageObject.GetComponent<Magnet> ();
                                 mg.power = float.Parse (line [12]);
                                 mg.powerRadius = float.Parse (line [13]);
                             }
                             break;
                         case "&RollingBar":
                             {
-                                var rb = obje.GetComponent<RollingBar> ();
+                                var rb = stageObject.GetComponent<RollingBar> ();
                                 rb.rollingSpeed = float.Parse (line [12]);
                             }
                             break;
                         case "&Trampoline":
                             {
-                                var tp = obje.GetComponent<Trampoline> ();
+                                var tp = stageObject.GetComponent<Trampoline> ();
                                 tp.power = float.Parse (line [12]);
                             }
                             break;
                         case "&Wind":
                             {
-                                var wd = obje.GetComponent<Wind> ();
+                                var wd = stageObject.GetComponent<Wind> ();
                                 wd.power = float.Parse (line [12]);
                             }
                             break;
                         }
                     }
 
-                    parentObjs.Add (obje);
+                    parentObjs.Add (stageObject);
                     break;
                 }
             }
@@ -241,12 +241,12 @@ public class StageBuildDataLoad : MonoBehaviour
             foreach (Transform child in groundRoot.transform)
             {
                 // Each child mesh is found by child name under GroundMesh/<ground name>/.
-                string key2 = key + "/" + child.name;
+                string meshKey = key + "/" + child.name;
 
                 MeshFilter flt = child.GetComponent<MeshFilter> ();
-                (flt).gameObject.isStatic = true;
+                flt.gameObject.isStatic = true;
 
-                Mesh mesh = Resources.Load<Mesh> (key2);
+                Mesh mesh = Resources.Load<Mesh> (meshKey);
 
                 if (mesh != null)
                 {
@@ -256,7 +256,7 @@ public class StageBuildDataLoad : MonoBehaviour
                     }
                 } else
                 {
-                    Debug.Log ("Colud not Load Mesh : " + key2);
+                    Debug.Log ("Colud not Load Mesh : " + meshKey);
                 }
 
             }
