@@ -61,12 +61,12 @@ public class Arrow : MonoBehaviour {
 			part2.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 		} else {
 			transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-			// Only the middle part stretches. The tip is a child of it, so it gets 1/part1Size to
+			// Only the middle part stretches. The tip is a child of it, so it gets 1/part1Scale to
 			// keep its natural length. Example: parts 0.2, 0.5 and 0.3 with length 1.5 give
-			// part1Size 2 and a tip scale of 0.5.
-			float part1Size = (length - part0size.x - part2size.x) / part1size.x;
-			part1.transform.localScale = new Vector3(part1Size, 1.0f, 1.0f);
-			part2.transform.localScale = new Vector3(1.0f / part1Size, 1.0f, 1.0f);
+			// part1Scale 2 and a tip scale of 0.5.
+			float part1Scale = (length - part0size.x - part2size.x) / part1size.x;
+			part1.transform.localScale = new Vector3(part1Scale, 1.0f, 1.0f);
+			part2.transform.localScale = new Vector3(1.0f / part1Scale, 1.0f, 1.0f);
 		}
 
 		float angle = Vector2.Angle(Vector2.right, vec.normalized);

@@ -117,7 +117,7 @@ public class BallShooter : MonoBehaviour
 
 		// The arrow only shows as active once the pull exceeds minLength, matching the launch test
 		// on release.
-		arrow.GetComponent<Arrow>().directionOfArrow(-vec, (vec.magnitude > minLength));
+		arrow.directionOfArrow(-vec, (vec.magnitude > minLength));
 
 		//タッチしている方を向く
 		Vector3 scale = transform.gameObject.transform.localScale;

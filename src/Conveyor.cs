@@ -57,11 +57,11 @@ public class Conveyor : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            float x2 = startXPoint + partWidth * i;
+            float partX = startXPoint + partWidth * i;
 
             GameObject clone = Instantiate(conveyorParts) as GameObject;
             clone.transform.parent = gameObject.transform;
-            clone.transform.localPosition = new Vector3(x2, 0.0f, 0.0f);
+            clone.transform.localPosition = new Vector3(partX, 0.0f, 0.0f);
             clone.GetComponent<Rigidbody2D>().velocity = v;
             clone.transform.Rotate(new Vector3(0,0,angle));
 

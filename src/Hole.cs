@@ -93,10 +93,10 @@ public class Hole : MonoBehaviour
 
             // 吸い込み処理
 
-            Vector3 z = gameObject.transform.rotation.eulerAngles;
+            Vector3 euler = gameObject.transform.rotation.eulerAngles;
             // Subtracting 90 degrees points the pull along the hole's down side; with no rotation
             // that is straight down at speed holeIhale.
-            float ang = (z.z - 90.0f) * Mathf.Deg2Rad;
+            float ang = (euler.z - 90.0f) * Mathf.Deg2Rad;
 
             Vector2 holeVelocity = new Vector2(Mathf.Cos(ang) * holeIhale, Mathf.Sin(ang) * holeIhale);
             Vector2 currentVecocity = ballIn.gameObject.rigidbody2D.velocity;

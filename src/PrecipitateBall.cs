@@ -141,9 +141,9 @@ public class PrecipitateBall : MonoBehaviour
 
 			float angle = copyRotEuler.z;
 			Vector3 effectRotation = new Vector3 (0, 0, angle);
-			float angle2 = angle - 90;
-			float pos = 0.3f;
-			Vector3 effectPosition = gameObject.transform.position + new Vector3 (Mathf.Cos (angle2 * Mathf.Deg2Rad) * pos, Mathf.Sin (angle2 * Mathf.Deg2Rad) * pos, 0.0f);
+			float effectAngle = angle - 90;
+			float effectDistance = 0.3f;
+			Vector3 effectPosition = gameObject.transform.position + new Vector3 (Mathf.Cos (effectAngle * Mathf.Deg2Rad) * effectDistance, Mathf.Sin (effectAngle * Mathf.Deg2Rad) * effectDistance, 0.0f);
 			effectObject = Instantiate (effect, effectPosition, Quaternion.Euler (effectRotation)) as GameObject;
 			effectObject.transform.parent = gameObject.transform;
 		}
