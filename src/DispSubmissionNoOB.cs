@@ -12,7 +12,7 @@ public class DispSubmissionNoOB : IDispMission {
 		base.Start() ;
 
 		//  クリア状態を最初に出しておく
-		base.check.SetActive( true ) ;
+		check.SetActive( true ) ;
 	}
 	
 	/// <summary>
@@ -29,8 +29,8 @@ public class DispSubmissionNoOB : IDispMission {
 		   && !NG.activeSelf ){
 
 			//  チェックを無効、×を有効
-			base.check.SetActive( false ) ;
-			base.NG.SetActive( true ) ;
+			check.SetActive( false ) ;
+			NG.SetActive( true ) ;
 
 		}
 		

@@ -12,7 +12,7 @@ public class DispSubmissionNoSand : IDispMission {
 		base.Start() ;
 		
 		//  クリア状態を最初に出しておく
-		base.check.SetActive( true ) ;
+		check.SetActive( true ) ;
 		
 	}
 	
