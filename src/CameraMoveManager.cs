@@ -18,8 +18,8 @@ public class CameraMoveManager : MonoBehaviour
 	{
 		//	カメラの挙動を持ってるコンポを捕まえとく
 		camFollow = GetComponent<Camera2DFollow>();
-		// Follow, pinch and the shooting zoom stay off until the intro camera move ends; until
-		// started is set, the tracking calls do nothing.
+		// Follow and pinch stay off until the intro camera move ends; until started is set, the
+		// tracking calls do nothing.
 		camFollow.enabled = false;
 		
 		camCorrect = GetComponent<CameraCorrect>();
@@ -83,7 +83,6 @@ public class CameraMoveManager : MonoBehaviour
 	{
 		camCorrect.enabled = true;
 		camPinchDrag.enabled = true;
-		camShootingZoom.enabled = true;
 		started = true;
 	}
 	

@@ -165,8 +165,8 @@ public class StagePlayTests : Play
 		Assert.Equal(4, Hearts());
 		Run("wait 6");
 		float size = Camera.main.orthographicSize;
-		Pull(60, -40);
-		Assert.True(Camera.main.orthographicSize > size, "a shot zooms the camera out for its flight");
+		Assert.Contains("onPlayerStoppedEvent", Pull(-100, -600) + Printed("wait 5"));
+		Assert.Equal(size, Camera.main.orthographicSize, 2);
 	}
 
 	[Fact]
